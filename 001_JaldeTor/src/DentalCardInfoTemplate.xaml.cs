@@ -1,0 +1,19 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace JaldeTor
+{
+	[XamlFilePath("Views\\Templates\\DentalCardInfoTemplate.xaml")]
+	public partial class DentalCardInfoTemplate : ContentView
+	{
+		/// <summary>
+		/// Bindings like PlanName and PlanInformationClick resolve against the inherited
+		/// BindingContext.
+		/// </summary>
+		public DentalCardInfoTemplate()
+		{
+			// Must run first; it builds the XAML tree named elements depend on.
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace JaldeTor.Interfaces
+{
+    public interface ISecurityCheck
+    {
+        /// <summary>
+        /// This returns true when the device reports as rooted or jailbroken.
+        /// </summary>
+        bool CheckRootedJailBroke();
+    }
+}
