@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace JaldeTor
 {
-	[XamlFilePath("Views\\Templates\\DentalCardInfoTemplate.xaml")]
 	public partial class DentalCardInfoTemplate : ContentView
 	{
 		/// <summary>

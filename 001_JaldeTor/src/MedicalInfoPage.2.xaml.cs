@@ -4,6 +4,28 @@ namespace JaldeTor
 {
     public partial class MedicalInfoPage : BasePage
     {
+        /// <summary>
+        /// The page's layout, joined from the section builders.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            Content = new ScrollView
+            {
+                Content = new StackLayout
+                {
+                    Children =
+                    {
+                        BuildWelcomeLabel(),
+                        BuildPlanInformationSection(),
+                        BuildHraSection(),
+                        BuildCopaysSection(),
+                        BuildFamilyDeductibleSection(),
+                        BuildDependentsSection()
+                    }
+                }
+            };
+        }
+
         private static Label BoundLabel(string path)
         {
             var label = new Label();
@@ -83,6 +105,7 @@ namespace JaldeTor
             // Header and list bind the same color property so the section reads as one block.
             list.SetBinding(VisualElement.BackgroundColorProperty, "DependentsBgColor");
             list.SetBinding(ItemsView<Cell>.ItemsSourceProperty, "CoveredDependentList");
+            list.ItemTemplate = new DataTemplate(CreateCoveredDependentCell);
 
             return new StackLayout { Children = { header, list } };
         }

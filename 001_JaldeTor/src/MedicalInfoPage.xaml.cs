@@ -1,8 +1,5 @@
 using JaldeTor.Resources;
-using JaldeTor.Presenters;
 using JaldeTor.Services;
-using JaldeTor.Shared;
-using JaldeTor.TabletSupport;
 using JaldeTor.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

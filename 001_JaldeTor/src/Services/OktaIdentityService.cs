@@ -210,11 +210,11 @@ namespace JaldeTor.Services
             }
             catch (HttpRequestException rex)
             {
-                _logger.LogExceptionWithDto(rex, ref logoutResultDto, loggingArgs, methodHashTags);
+                _logger.LogExceptionWithDto<LogoutResultDto, LogoutResult>(rex, ref logoutResultDto, loggingArgs, methodHashTags);
             }
             catch (Exception ex)
             {
-                _logger.LogExceptionWithDto(ex, ref logoutResultDto, loggingArgs, methodHashTags);
+                _logger.LogExceptionWithDto<LogoutResultDto, LogoutResult>(ex, ref logoutResultDto, loggingArgs, methodHashTags);
             }
 
             return logoutResultDto;
@@ -255,11 +255,11 @@ namespace JaldeTor.Services
             }
             catch (HttpRequestException rex)
             {
-                _logger.LogExceptionWithDto(rex, ref authResultDto, loggingArgs, methodHashTags);
+                _logger.LogExceptionWithDto<AuthResultDto, AuthResult>(rex, ref authResultDto, loggingArgs, methodHashTags);
             }
             catch (Exception ex)
             {
-                _logger.LogExceptionWithDto(ex, ref authResultDto, loggingArgs, methodHashTags);
+                _logger.LogExceptionWithDto<AuthResultDto, AuthResult>(ex, ref authResultDto, loggingArgs, methodHashTags);
             }
 
             return authResultDto;
@@ -319,11 +319,11 @@ namespace JaldeTor.Services
             }
             catch (HttpRequestException rex)
             {
-                _logger.LogExceptionWithDto(rex, ref authorizeDto, loggingArgs, methodHashTags);
+                _logger.LogExceptionWithDto<AuthorizeResponseDto, AuthorizeResponse>(rex, ref authorizeDto, loggingArgs, methodHashTags);
             }
             catch (Exception ex)
             {
-                _logger.LogExceptionWithDto(ex, ref authorizeDto, loggingArgs, methodHashTags);
+                _logger.LogExceptionWithDto<AuthorizeResponseDto, AuthorizeResponse>(ex, ref authorizeDto, loggingArgs, methodHashTags);
             }
 
             return authorizeDto;
@@ -425,11 +425,11 @@ namespace JaldeTor.Services
             }
             catch (HttpRequestException rex)
             {
-                _logger.LogExceptionWithDto(rex, ref authnDto, loggingArgs, methodHashTags);
+                _logger.LogExceptionWithDto<AuthnResponseDto, AuthnResponse>(rex, ref authnDto, loggingArgs, methodHashTags);
             }
             catch (Exception ex)
             {
-                _logger.LogExceptionWithDto(ex, ref authnDto, loggingArgs, methodHashTags);
+                _logger.LogExceptionWithDto<AuthnResponseDto, AuthnResponse>(ex, ref authnDto, loggingArgs, methodHashTags);
             }
 
             return authnDto;
@@ -473,11 +473,11 @@ namespace JaldeTor.Services
             }
             catch (HttpRequestException rex)
             {
-                _logger.LogExceptionWithDto(rex, ref metadataDto, loggingArgs, methodHashTags);
+                _logger.LogExceptionWithDto<AuthServerMetadataDto, AuthServerMetadata>(rex, ref metadataDto, loggingArgs, methodHashTags);
             }
             catch (Exception ex)
             {
-                _logger.LogExceptionWithDto(ex, ref metadataDto, loggingArgs, methodHashTags);
+                _logger.LogExceptionWithDto<AuthServerMetadataDto, AuthServerMetadata>(ex, ref metadataDto, loggingArgs, methodHashTags);
             }
 
             return metadataDto;

@@ -1,7 +1,6 @@
 using JaldeTor.Helpers;
 using JaldeTor.Models;
 using JaldeTor.Views;
-using Syncfusion.XForms.TabView;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

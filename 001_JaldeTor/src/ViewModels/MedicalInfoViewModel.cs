@@ -1,7 +1,6 @@
 using System;
 using JaldeTor.Helpers;
 using JaldeTor.Models;
-using JaldeTor.Pages;
 using Xamarin.Forms;
 
 namespace JaldeTor.ViewModels

@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using JaldeTor.ViewData;
 using JaldeTor.ViewModels;
 using Xamarin.Forms;
 

@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace JaldeTor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ClaimsFilterPage : BasePage
     {
         /// <summary>

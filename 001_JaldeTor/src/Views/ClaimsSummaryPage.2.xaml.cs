@@ -9,10 +9,10 @@ namespace JaldeTor.Views
 {
     public partial class ClaimsSummaryPage : BasePage
     {
-        public ClaimsSummaryPage()
-        {
-            InitializeComponent();
-        }
+        private SvgCachedImage NoClaimsIcon;
+        private Label NoClaimsMessage;
+        private Label ClaimsHistoryExplanation;
+        private ListView ClaimsScrollView;
 
         /// <summary>
         /// Unboxing cast: throws if the key is absent or the resource holds another type, so keys
@@ -27,7 +27,7 @@ namespace JaldeTor.Views
         /// Builds the page in code; the no-claims layout and claims list are bound to separate
         /// visibility flags.
         /// </summary>
-        private void InitializeComponent()
+        private void InitializeLayout()
         {
             Visual = VisualMarker.Material;
             BackgroundColor = GetResource<Color>("BackgroundColor");
@@ -299,14 +299,7 @@ namespace JaldeTor.Views
             headerLayout.Children.Add(headerSpacer);
             ClaimsScrollView.Header = headerLayout;
 
-            var claimTemplate = new DataTemplate();
-            var claimTemplateLoader = new ClaimTemplate
-            {
-                parentValues = new object[] { claimTemplate, ClaimsScrollView, contentLayout, this },
-                root = this
-            };
-            ((IDataTemplate)claimTemplate).LoadTemplate = claimTemplateLoader.LoadDataTemplate;
-            ClaimsScrollView.ItemTemplate = claimTemplate;
+            ClaimsScrollView.ItemTemplate = (DataTemplate)Resources["ClaimsDataTemplate"];
 
             contentLayout.Children.Add(ClaimsScrollView);
             Content = contentLayout;

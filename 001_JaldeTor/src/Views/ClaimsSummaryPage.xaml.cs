@@ -19,6 +19,8 @@ namespace JaldeTor.Views
             // it.
             BindingContext = _viewModel = new ClaimsSummaryViewModel(this);
             InitializeComponent();
+            InitializeLayout();
+            Title = "Claims Summary";
             ClaimsScrollView.Scrolled += ClaimsScrollView_Scrolled;
         }
 

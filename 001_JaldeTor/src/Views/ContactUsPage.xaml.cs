@@ -1,6 +1,5 @@
 using System;
 using Microsoft.AppCenter.Analytics;
-using JaldeTor.Enums;
 using Plugin.Messaging;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -25,7 +24,7 @@ namespace JaldeTor.Views
             var phoneCallTask = CrossMessaging.Current.PhoneDialer;
             if (phoneCallTask.CanMakePhoneCall)
             {
-                Analytics.TrackEvent(Enums.AppConstants.CallUs);
+                Analytics.TrackEvent(AppConstants.CallUs);
                 // Analytics is recorded before dialing, and only when the device can place calls,
                 // so the event counts call attempts and not taps.
                 phoneCallTask.MakePhoneCall("(800) 555-0100", "My SOLROLIX Customer Support");
@@ -36,7 +35,7 @@ namespace JaldeTor.Views
             var phoneCallTask = CrossMessaging.Current.PhoneDialer;
             if (phoneCallTask.CanMakePhoneCall)
             {
-                Analytics.TrackEvent(Enums.AppConstants.CallUs_TTY);
+                Analytics.TrackEvent(AppConstants.CallUs_TTY);
                 phoneCallTask.MakePhoneCall("(800)555-0199", "My SOLROLIX Customer Support (TTY)");
             }
         }

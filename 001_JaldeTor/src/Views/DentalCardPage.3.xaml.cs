@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace JaldeTor.Views
 {
-    [XamlFilePath("Views\\DentalCardPage.xaml")]
     public partial class DentalCardPage : BasePage
     {
         /// <summary>

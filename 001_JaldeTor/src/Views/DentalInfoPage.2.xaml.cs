@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace JaldeTor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DentalInfoPage : BasePage
     {
         /// <summary>

@@ -44,7 +44,7 @@ namespace JaldeTor.Views
 
 			SetValue(Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.UseSafeAreaProperty, true);
 			BackgroundColor = Color.White;
-			SetBinding(IsBusyProperty, "IsBusy");
+			this.SetBinding(IsBusyProperty, "IsBusy");
 			NavigationPage.SetHasNavigationBar(this, false);
 			Visual = VisualMarker.Material;
 
@@ -223,7 +223,7 @@ namespace JaldeTor.Views
 			};
 			ImgShowHidePass.SetBinding(Image.SourceProperty, "ImgShowHidePassIcon", BindingMode.TwoWay);
 			ImgShowHidePass.SetBinding(VisualElement.IsVisibleProperty, "UserPasswordEyeVisibility", BindingMode.TwoWay);
-			nameScope.RegisterName("ImgShowHidePass", ImgShowHidePass);
+			((INameScope)nameScope).RegisterName("ImgShowHidePass", ImgShowHidePass);
 			if (ImgShowHidePass.StyleId == null)
 				ImgShowHidePass.StyleId = "ImgShowHidePass";
 
@@ -302,7 +302,7 @@ namespace JaldeTor.Views
 			SetResource(LoginButton, VisualElement.BackgroundColorProperty, "buttonBgColor");
 			LoginButton.SetBinding(Button.CommandProperty, "LoginCommand");
 			SetResource(LoginButton, Button.FontFamilyProperty, "FontMuliBlack");
-			nameScope.RegisterName("LoginButton", LoginButton);
+			((INameScope)nameScope).RegisterName("LoginButton", LoginButton);
 			if (LoginButton.StyleId == null)
 				LoginButton.StyleId = "LoginButton";
 			Place(LoginButton, 9);

@@ -2,7 +2,6 @@ using JaldeTor.Helpers;
 using JaldeTor.Models;
 using JaldeTor.ViewModels;
 using Plugin.Fingerprint.Abstractions;
-using static JaldeTor.Helpers.Constants;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -12,15 +11,6 @@ namespace JaldeTor.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LoginPage : BasePage
     {
-        /// <summary>
-        /// The whole layout is built in code. Every binding below resolves against the page's
-        /// BindingContext and has no effect until that holds a LoginViewModel.
-        /// </summary>
-        public LoginPage()
-        {
-            BuildLayout();
-        }
-
         private void BuildLayout()
         {
             // Visibility stays on and only IsRunning follows IsBusy, so the busy state is

@@ -1,4 +1,3 @@
-using JaldeTor.Utilities;
 using JaldeTor.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;

@@ -12,17 +12,17 @@ namespace JaldeTor.Views
         private void InitBinding()
         {
             // PlanId must be assigned before LoadData so the data is loaded for this plan.
-            ViewModel.PlanId = PlanId;
-            ViewModel.LoadData();
+            _viewViewModel.PlanId = App.DashboardRs.MedicalPlan.PlanId;
+            _ = _viewViewModel.ExecuteGetMedicalIdDetailsCommand();
         }
 
         private void SetBindings()
         {
             // The controls get the view-model values as their BindingContext, so template bindings
             // such as "LogoImage" resolve against these objects.
-            _logoStackLayout.BindingContext = ViewModel.LogoImage;
-            _phonesStackLayout.BindingContext = ViewModel.HelpfulContacts;
-            _messageLabel.BindingContext = ViewModel.BackMedicalResponse;
+            _logoStackLayout.BindingContext = _viewViewModel.LogoImages;
+            _phonesStackLayout.BindingContext = _viewViewModel.OthersContacts;
+            _messageLabel.BindingContext = _viewViewModel.BackMedicalResponse;
 
             if (_phonesStackLayout != null)
             {
@@ -121,36 +121,6 @@ namespace JaldeTor.Views
                     };
                     tapGestureRecognizer.Tapped += HandlePhoneNumberTapped;
                     view.GestureRecognizers.Add(tapGestureRecognizer);
-                }
-            }
-        }
-
-        private  void HandlePhoneNumberTapped(object obj, EventArgs e)
-        {
-            if(obj != null)
-            {
-                var view = (View)obj;
-                if (view.BindingContext != null)
-                {
-                    // The cast assumes every tapped view inherits a HelpfulContact as its
-                    // BindingContext from the bound item. Any other context type throws
-                    // InvalidCastException here.
-                    var phonenumber = ((Models.HelpfulContact)view.BindingContext).Phone; // Phone number to call
-                    try
-                    {
-                        // A null or empty number, or a device without a dialer, makes
-                        // PhoneDialer.Open throw. Both cases are caught below, so the tap then
-                        // simply does nothing.
-                        PhoneDialer.Open(phonenumber);
-                    }
-                    catch (ArgumentNullException anEx)
-                    {
-                        return;
-                    }
-                    catch (Exception e2)
-                    {
-                        return;
-                    }
                 }
             }
         }

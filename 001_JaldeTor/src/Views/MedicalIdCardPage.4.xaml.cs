@@ -28,7 +28,7 @@ namespace JaldeTor.Views
             };
             Grid.SetRow(nameLabel, 0);
             Grid.SetColumn(nameLabel, 0);
-            nameLabel.Style = (Style)FindStaticResource("lblCardHeaderRegular");
+            nameLabel.Style = (Style)GetResource("lblCardHeaderRegular");
             // This local value takes precedence over any font attributes the style sets.
             nameLabel.FontAttributes = FontAttributes.None;
             nameLabel.SetBinding(Label.TextProperty, nameof(AuthorizationContact.Name));
@@ -40,12 +40,12 @@ namespace JaldeTor.Views
             };
             Grid.SetRow(phoneLabel, 0);
             Grid.SetColumn(phoneLabel, 1);
-            phoneLabel.Style = (Style)FindStaticResource("lblCardHeaderRegular");
+            phoneLabel.Style = (Style)GetResource("lblCardHeaderRegular");
             phoneLabel.SetBinding(Label.TextProperty, nameof(AuthorizationContact.Phone));
             phoneLabel.HorizontalTextAlignment = TextAlignment.Start;
             phoneLabel.VerticalTextAlignment = TextAlignment.Center;
             // The cast throws if the resource under this key is not a Color.
-            phoneLabel.TextColor = (Color)FindStaticResource("buttonBgColor");
+            phoneLabel.TextColor = (Color)GetResource("buttonBgColor");
 
             var phoneTap = new TapGestureRecognizer
             {
@@ -58,16 +58,6 @@ namespace JaldeTor.Views
             grid.Children.Add(phoneLabel);
 
             return grid;
-        }
-
-        private object FindStaticResource(string key)
-        {
-            // Resources on this page are checked first, so a page-level entry overrides an
-            // application-wide one with the same key. If neither has the key, the application
-            // indexer throws rather than returning null.
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
-            return Application.Current.Resources[key];
         }
     }
 }

@@ -1,6 +1,5 @@
 using Microsoft.AppCenter.Analytics;
 using JaldeTor.ViewModels;
-using JaldeTor.Views.ContentViews;
 using System;
 using Xamarin.Forms;
 

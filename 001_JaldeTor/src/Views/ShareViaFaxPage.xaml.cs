@@ -3,8 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Microsoft.AppCenter.Analytics;
 using JaldeTor.ViewModels;
-using JaldeTor.CustomComponents;
-using JaldeTor.Components;
 
 namespace JaldeTor.Views
 {

@@ -1,0 +1,7 @@
+namespace JaldeTor.Models
+{
+    public class PaginationMetadata
+    {
+        public int TotalCount { get; set; }
+    }
+}

@@ -1,0 +1,83 @@
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+using JaldeTor.Helpers;
+using JaldeTor.Models;
+using Xunit;
+
+namespace JaldeTor.Tests
+{
+    public class CoreTests
+    {
+        private static Task<TDto> Evaluate<TDto, TPayload>(HttpStatusCode status, string body, string mediaType = "application/json")
+            where TDto : BaseDto<TPayload>, new() where TPayload : new()
+        {
+            var response = new HttpResponseMessage(status) { Content = new StringContent(body, Encoding.UTF8, mediaType) };
+            return EndpointResponseHelpers.EvaluateResponse<TDto, TPayload>(response, "https://api.example/x", new Logging(), new LoggingEventArgs());
+        }
+
+        [Theory]
+        [InlineData(HttpStatusCode.OK, DataStoreResponseCode.Ok)]
+        [InlineData(HttpStatusCode.Found, DataStoreResponseCode.Found)]
+        [InlineData(HttpStatusCode.Unauthorized, DataStoreResponseCode.Unauthorized)]
+        [InlineData(HttpStatusCode.InternalServerError, DataStoreResponseCode.ServerError)]
+        [InlineData(HttpStatusCode.Conflict, DataStoreResponseCode.BadRequest)]
+        [InlineData(HttpStatusCode.NotImplemented, DataStoreResponseCode.ServerError)]
+        public async Task EvaluateResponseMapsTheStatus(HttpStatusCode status, DataStoreResponseCode expected)
+        {
+            var dto = await Evaluate<SubmitDTO, bool>(status, "");
+            Assert.Equal(expected, dto.ResponseCode);
+        }
+
+        [Fact]
+        public async Task EvaluateResponseReadsBareAndWrappedJson()
+        {
+            var bare = await Evaluate<AuthnResponseDto, AuthnResponse>(HttpStatusCode.OK, "{\"sessionToken\":\"abc\"}");
+            Assert.Equal("abc", bare.Payload.SessionToken);
+
+            var wrapped = await Evaluate<SubmitDTO, bool>(HttpStatusCode.BadRequest,
+                "{\"payload\":false,\"apiErrors\":[{\"code\":\"E1\",\"description\":\"bad plan\"}]}");
+            Assert.Equal(DataStoreResponseCode.BadRequest, wrapped.ResponseCode);
+            Assert.Equal("E1: bad plan", HelperUtils.GetApiErrors(wrapped.ApiErrors));
+        }
+
+        [Fact]
+        public async Task EvaluateResponseRecognisesAFirewallReplyAndLeavesPdfUnparsed()
+        {
+            var waf = await Evaluate<DashboardDTO, DashboardRs>(HttpStatusCode.Forbidden,
+                "{\"message\":\"Request blocked\",\"reference error\":\"18.abc\",\"client IP\":\"127.0.0.1\"}");
+            Assert.Equal(DataStoreResponseCode.WafError, waf.ResponseCode);
+            Assert.Contains("18.abc", HelperUtils.WafMessageFormatter(waf.ResponseMessage, "t").Message);
+
+            var pdf = await Evaluate<EobDto, System.IO.MemoryStream>(HttpStatusCode.OK, "%PDF-1.4 not json", "application/pdf");
+            Assert.Equal(DataStoreResponseCode.Ok, pdf.ResponseCode);
+        }
+
+        [Fact]
+        public void GetAccumulatorFindsEachAccumulatorByItsTitle()
+        {
+            var plan = new MedicalPlan
+            {
+                Accumulators = AppConstants.AccumulatorHelpTxtTitle.Values.Select(t => new Accumulator { Name = t, IsVisible = true }).ToList()
+            };
+            foreach (AccumulatorEnums position in System.Enum.GetValues(typeof(AccumulatorEnums)))
+            {
+                Assert.Equal(AppConstants.AccumulatorHelpTxtTitle[(int)position], plan.GetAccumulator(position).Name);
+            }
+            Assert.Equal("Family In-Network Deductible", plan.GetAccumulator(AccumulatorEnums.FamilyInNetworkDeductible).Name);
+            Assert.False(new MedicalPlan().GetAccumulator(AccumulatorEnums.FamilyDeductible).IsVisible);
+        }
+
+        [Theory]
+        [InlineData("1.0.0", "1.0.0", true)]
+        [InlineData("1.0.0", "1.2.0", false)]
+        [InlineData("2.0.0", "1.9.9", true)]
+        [InlineData("1.0.0", "999.999.999", false)]
+        public void IsUsingLatestVersionComparesTheVersionNumbers(string installed, string latest, bool expected)
+        {
+            Assert.Equal(expected, new VersionInfo { InstalledVersionNumber = installed, LatestVersionNumber = latest }.IsUsingLatestVersion);
+        }
+    }
+}
