@@ -73,7 +73,7 @@ namespace JaldeTor
 
             _identityOptions = new IdentityOptions()
             {
-                IdpDomain = "idp.example",
+                IdpDomain = Environment.GetEnvironmentVariable("JALDETOR_IDP_DOMAIN") ?? "idp.example",
                 CacheControl = "no-cache",
                 ApplicationJson = "application/json",
                 IdpMetadata = ".well-known/oauth-authorization-server",
@@ -84,12 +84,13 @@ namespace JaldeTor
 
             var solrolixClientHandler = new HttpClientHandler { ServerCertificateCustomValidationCallback = SslValidator.OnValidateCertificate };
 
+            var apiBaseAddress = new Uri(Environment.GetEnvironmentVariable("JALDETOR_API_BASE") ?? "https://api.example/");
             var solrolixClient = new HttpClient(solrolixClientHandler)
             {
-                BaseAddress = new Uri("https://api.example/")
+                BaseAddress = apiBaseAddress
             };
             solrolixClient.DefaultRequestHeaders.Clear();
-            solrolixClient.DefaultRequestHeaders.Add("Host", "api.example");
+            solrolixClient.DefaultRequestHeaders.Add("Host", apiBaseAddress.Authority);
             solrolixClient.DefaultRequestHeaders.Add("Ocp-Apim-Subscription-Key", "YOUR_API_SUBSCRIPTION_KEY");
             solrolixClient.DefaultRequestHeaders.Add("Ocp-Apim-Trace", "false");
             solrolixClient.DefaultRequestHeaders.Add("Cache-Control", "no-cache");

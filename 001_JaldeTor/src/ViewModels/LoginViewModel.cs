@@ -56,7 +56,7 @@ namespace JaldeTor.ViewModels
         private string _popupMessage;
         private string _popupAcceptButtonText;
         private string _popupDeclineButtonText;
-        private bool _loginIsEnabled;
+        private bool _loginIsEnabled = true;
         private Command _loginCommand;
         private LoginPopupWarning _popupWarning;
         private string _newLoginExperienceMessage = string.Empty;

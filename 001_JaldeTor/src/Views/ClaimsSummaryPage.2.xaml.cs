@@ -16,11 +16,12 @@ namespace JaldeTor.Views
 
         /// <summary>
         /// Unboxing cast: throws if the key is absent or the resource holds another type, so keys
-        /// must exist at startup.
+        /// must exist at startup; a per-platform resource gives this platform's value.
         /// </summary>
         private static T GetResource<T>(string key)
         {
-            return (T)Application.Current.Resources[key];
+            var value = Application.Current.Resources[key];
+            return value is OnPlatform<T> onPlatform ? onPlatform : (T)value;
         }
 
         /// <summary>
@@ -55,7 +56,7 @@ namespace JaldeTor.Views
                 WidthRequest = 142,
                 HeightRequest = 142,
                 VerticalOptions = LayoutOptions.CenterAndExpand,
-                Source = GetResource<ImageSource>("NoClaimsIcon")
+                Source = GetResource<string>("NoClaimsIcon")
             };
             Grid.SetRow(NoClaimsIcon, 0);
             noClaimsGrid.Children.Add(NoClaimsIcon);

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using JaldeTor.Helpers;
+using JaldeTor.Interfaces;
+using JaldeTor.Models;
+using StandInPhone;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+namespace JaldeTor.Console
+{
+    /// <summary>
+    /// The console head: what a platform head does for the app on the stand-in phone.
+    /// </summary>
+    public static class Head
+    {
+        /// <summary>Where saved card images land (the phone's photo album).</summary>
+        public static string PhotoFolder => Path.Combine(Phone.DataFolder, "Photos");
+
+        /// <summary>Sets up the stand-in platform and registers the head's platform services.</summary>
+        public static void Start()
+        {
+            Phone.Start();
+            DependencyService.Register<IHud, Hud>();
+            DependencyService.Register<ISecurityCheck, SecurityCheck>();
+            DependencyService.Register<ICard, Card>();
+            DependencyService.Register<IAppleWallet, NoWallet>();
+            DependencyService.Register<IOpenSettings, OpenSettings>();
+        }
+
+        /// <summary>Creates the app and starts it, on the main thread.</summary>
+        public static App CreateApp() => Phone.Invoke(() =>
+        {
+            var app = new App();
+            Application.Current = app;
+            app.SendStart();
+            return app;
+        });
+
+        public static void Main()
+        {
+            Start();
+            CreateApp();
+            new TextScreen().Run(System.Console.In, System.Console.Out);
+        }
+
+        private class Hud : IHud
+        {
+            public void Show(string message = null, int progress = -1, MaskType maskType = MaskType.Clear) => Phone.Busy = message ?? "";
+
+            public void Dismiss() => Phone.Busy = null;
+
+            public void ShowToast(string message, bool showToastCentered = true, double timeoutMs = 1000) => DeviceScreen.Show($"[toast] {message}");
+
+            public void ShowToast(string message, MaskType maskType, bool showToastCentered = true, double timeoutMs = 1000) => ShowToast(message);
+        }
+
+        private class SecurityCheck : ISecurityCheck
+        {
+            public bool CheckRootedJailBroke() => Environment.IsPrivilegedProcess;
+        }
+
+        private class Card : ICard
+        {
+            public void AddCardToWallet() => DeviceScreen.Show("[wallet] this device has no wallet");
+
+            public void SaveIdCardToStorage(List<ImageDetailsModel> mList)
+            {
+                Directory.CreateDirectory(PhotoFolder);
+                foreach (var image in mList)
+                {
+                    File.WriteAllBytes(Path.Combine(PhotoFolder, image.imageName), image.imageBytes);
+                }
+                new Hud().ShowToast(LocaleConstants.YOUR_CARD_SUCCESSFULLY_ADDED_TO_PHOTOS);
+            }
+        }
+
+        private class NoWallet : IAppleWallet
+        {
+            public bool IsAvailable() => false;
+
+            public void AddCard(object sender, EventArgs e) => DeviceScreen.Show("[wallet] this device has no wallet");
+        }
+
+        private class OpenSettings : IOpenSettings
+        {
+            void IOpenSettings.OpenSettings() => DeviceScreen.Show("[settings] the app's settings are open");
+        }
+    }
+}
