@@ -99,10 +99,10 @@ namespace StandInPhone
         /// <summary>The dialogs waiting for the user, the oldest first.</summary>
         public static Dialog[] Dialogs => Invoke(() => _dialogs.ToArray());
 
-        /// <summary>Answers the oldest dialog with one of its buttons; false when there is none or no such button.</summary>
-        public static bool Answer(string button) => Invoke(() =>
+        /// <summary>Answers the oldest dialog (with the title, when one is given) with one of its buttons; false when there is none or no such button.</summary>
+        public static bool Answer(string button, string title = null) => Invoke(() =>
         {
-            var dialog = _dialogs.FirstOrDefault();
+            var dialog = _dialogs.FirstOrDefault(d => title == null || d.Title == title);
             var chosen = dialog?.Buttons.FirstOrDefault(b => string.Equals(b, button, StringComparison.OrdinalIgnoreCase));
             if (chosen == null)
             {

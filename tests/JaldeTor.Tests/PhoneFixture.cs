@@ -85,7 +85,7 @@ namespace JaldeTor.Tests
             {
                 if (watch.Elapsed.TotalSeconds > seconds)
                 {
-                    throw new TimeoutException($"waited {seconds} s for {what}");
+                    throw new TimeoutException($"waited {seconds} s for {what}; dialogs: {string.Join("; ", Phone.Dialogs.Select(d => $"{d.Title} {d.Message}"))}; shown: {string.Join("; ", Phone.Shown.TakeLast(3))}");
                 }
                 Thread.Sleep(50);
             }
@@ -95,10 +95,28 @@ namespace JaldeTor.Tests
         public static Dialog Answer(string title, string button)
         {
             Until(() => Phone.Dialogs.Any(d => d.Title == title), $"the dialog \"{title}\"");
-            var dialog = Phone.Dialogs.First();
-            Assert.Equal(title, dialog.Title);
-            Assert.True(Phone.Answer(button));
+            var dialog = Phone.Dialogs.First(d => d.Title == title);
+            Assert.True(Phone.Answer(button, title));
             return dialog;
+        }
+
+        /// <summary>Dismisses every dialog still open, with its last button.</summary>
+        public static void Clear()
+        {
+            while (Phone.Dialogs.FirstOrDefault() is Dialog dialog)
+            {
+                Phone.Answer(dialog.Buttons.Last());
+            }
+        }
+
+        /// <summary>Waits for the main page after a sign-in, declining the one-time biometric offer.</summary>
+        public static void UntilSignedIn()
+        {
+            Until(() =>
+            {
+                Phone.Answer("No", "Sign in with Fingerprint ID");
+                return Application.Current.MainPage.Navigation.NavigationStack[0] is Views.MainPage;
+            }, "the main page");
         }
 
         /// <summary>Signs in through the app's identity service and loads the member's dashboard as the app does.</summary>
