@@ -16,10 +16,21 @@ namespace JaldeTor
                     Children =
                     {
                         BuildWelcomeLabel(),
+                        BuildFyiBanner(),
                         BuildPlanInformationSection(),
                         BuildHraSection(),
                         BuildCopaysSection(),
-                        BuildFamilyDeductibleSection(),
+                        BuildAccumulatorSection("FamilyDeductibleData"),
+                        BuildAccumulatorSection("IndividualDeductibleData"),
+                        BuildAccumulatorSection("FamilyInNetworkDeductibleData"),
+                        BuildAccumulatorSection("IndividualInNetworkDeductibleData"),
+                        BuildAccumulatorSection("FamilyOutOfNetworkDeductible"),
+                        BuildAccumulatorSection("IndividualOutOfNetworkDeductibleData"),
+                        BuildAccumulatorSection("FamilyInNetworkOutOfPocketMaximumData"),
+                        BuildAccumulatorSection("IndividualInNetworkOutOfPocketMaximumData"),
+                        BuildAccumulatorSection("FamilyOutOfNetworkOutOfPocketMaximumData"),
+                        BuildAccumulatorSection("IndividualOutOfNetworkOutOfPocketMaximumData"),
+                        BuildInstructionLabel(),
                         BuildDependentsSection()
                     }
                 }
@@ -38,7 +49,7 @@ namespace JaldeTor
         /// properties there. The tap recognizer sits on the whole grid, not only the arrow, so the
         /// full header row toggles the section.
         /// </summary>
-        private static View BuildExpandableHeader(string commandPath, string arrowPath)
+        private static View BuildExpandableHeader(string title, string commandPath, string arrowPath)
         {
             var arrow = new Image { HorizontalOptions = LayoutOptions.End };
             arrow.SetBinding(Image.SourceProperty, arrowPath);
@@ -47,6 +58,7 @@ namespace JaldeTor
             tap.SetBinding(TapGestureRecognizer.CommandProperty, commandPath);
 
             var header = new Grid();
+            header.Children.Add(new Label { Text = title });
             header.Children.Add(arrow);
             header.GestureRecognizers.Add(tap);
             return header;
@@ -70,9 +82,27 @@ namespace JaldeTor
             return BoundLabel("WelcomeText");
         }
 
+        private View BuildFyiBanner()
+        {
+            var fyi = new StackLayout { Orientation = StackOrientation.Horizontal };
+            fyi.SetBinding(VisualElement.IsVisibleProperty, "IsFyiMessageViewDisplayed");
+            var image = new Image();
+            image.SetBinding(Image.SourceProperty, "FyiImageResource");
+            fyi.Children.Add(image);
+            fyi.Children.Add(new Label { Text = "FYI: your dental plans are on the DENTAL tab." });
+            return fyi;
+        }
+
+        private View BuildInstructionLabel()
+        {
+            var instruction = BoundLabel("InstructionText");
+            instruction.SetBinding(VisualElement.IsVisibleProperty, "AccumulatorDisclaimerIsVisible");
+            return instruction;
+        }
+
         private View BuildPlanInformationSection()
         {
-            var header = BuildExpandableHeader("PlanInformationClick", "PlanInformationArrow");
+            var header = BuildExpandableHeader("PLAN INFORMATION", "PlanInformationClick", "PlanInformationArrow");
 
             var details = new StackLayout();
             details.SetBinding(VisualElement.IsVisibleProperty, "IsPlanInformationViewVisibility");
@@ -117,7 +147,7 @@ namespace JaldeTor
             // header, while IsCopaysViewVisibility only collapses the rows under a still-visible
             // header.
             copays.SetBinding(VisualElement.IsVisibleProperty, "CopaysVisibility");
-            copays.Children.Add(BuildExpandableHeader("CopaysClick", "CopaysArrow"));
+            copays.Children.Add(BuildExpandableHeader("COPAYS", "CopaysClick", "CopaysArrow"));
 
             var details = new StackLayout();
             details.SetBinding(VisualElement.IsVisibleProperty, "IsCopaysViewVisibility");
@@ -138,18 +168,29 @@ namespace JaldeTor
             return new StackLayout { Children = { copays, separator } };
         }
 
-        private View BuildFamilyDeductibleSection()
+        /// <summary>
+        /// One accumulator (dataPath names its AccumulatorDisplayData): name, progress and the
+        /// spent text; tapping it shows its help.
+        /// </summary>
+        private View BuildAccumulatorSection(string dataPath)
         {
             var deductible = new StackLayout();
-            // Paths go through FamilyDeductibleData, so they refresh only when that object or its
+            // Paths go through the display data, so they refresh only when that object or its
             // own properties raise change notifications.
-            deductible.SetBinding(VisualElement.IsVisibleProperty, "FamilyDeductibleData.IsVisible");
-            deductible.Children.Add(BoundLabel("FamilyDeductibleData.Name"));
+            deductible.SetBinding(VisualElement.IsVisibleProperty, dataPath + ".IsVisible");
+            deductible.Children.Add(BoundLabel(dataPath + ".Name"));
+            var progress = new ProgressBar();
+            progress.SetBinding(ProgressBar.ProgressProperty, dataPath + ".Progress");
+            deductible.Children.Add(progress);
+            var spent = new Label();
+            spent.SetBinding(Label.FormattedTextProperty, dataPath + ".AccFormattedString");
+            deductible.Children.Add(spent);
 
             // The recognizer is on the whole stack, so tapping anywhere in the entry runs
-            // AccumulatorInfoCommand.
+            // AccumulatorInfoCommand with the accumulator's position.
             var tap = new TapGestureRecognizer();
             tap.SetBinding(TapGestureRecognizer.CommandProperty, "AccumulatorInfoCommand");
+            tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, dataPath + ".PlanId");
             deductible.GestureRecognizers.Add(tap);
 
             return deductible;

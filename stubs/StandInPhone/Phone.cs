@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -56,6 +57,10 @@ namespace StandInPhone
             {
                 return;
             }
+            // The phone is set to US English, the app's language and currency.
+            var culture = new CultureInfo("en-US");
+            culture.NumberFormat.NumberDecimalDigits = 2;
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = culture;
             _mainThread = new Thread(Loop) { IsBackground = true, Name = "main" };
             _mainThread.Start();
             Device.PlatformServices = new PlatformServices();

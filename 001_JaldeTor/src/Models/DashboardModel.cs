@@ -198,6 +198,7 @@ namespace JaldeTor.Models
                     // An accumulator with a null Name throws here and is caught below, so one bad
                     // entry hides the requested accumulator.
                     var acc = Accumulators.Where(i => i.Name.Equals(accumulatorName)).FirstOrDefault();
+                    if (acc != null) acc.ID = (int)accPos;
                     return (acc != null) ? acc : new Accumulator { IsVisible = false };
                 }
                 else

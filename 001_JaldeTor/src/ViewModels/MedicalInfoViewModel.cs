@@ -290,6 +290,7 @@ namespace JaldeTor.ViewModels
                 CopaysVisibility = false;
                 IsCopaysViewVisibility = false;
             }
+            CoveredDependentList = memberInformation?.CoveredDependents;
             // The dependents area is tinted only when the HRA row is visible above it.
             DependentsBgColor = HraVisible ? AppConstants.InfoBgColor : AppConstants.WhiteColor;
 
@@ -349,8 +350,8 @@ namespace JaldeTor.ViewModels
             {
                 FamilyDeductibleData.PlanId = accumulator.ID;
                 FamilyDeductibleData.Name = accumulator.Name;
-                // A missing percentage shows as an empty bar rather than failing.
-                FamilyDeductibleData.Progress = accumulator.ProgressPercent ?? 0;
+                // A missing percentage shows as an empty bar rather than failing; the bar takes 0 to 1.
+                FamilyDeductibleData.Progress = (accumulator.ProgressPercent ?? 0) / 100;
                 switch (PlanName)
                 {
                     case "Standard Option Medical FEHB":
@@ -391,7 +392,7 @@ namespace JaldeTor.ViewModels
             {
                 IndividualDeductibleData.PlanId = accumulator.ID;
                 IndividualDeductibleData.Name = accumulator.Name;
-                IndividualDeductibleData.Progress = accumulator.ProgressPercent ?? 0;
+                IndividualDeductibleData.Progress = (accumulator.ProgressPercent ?? 0) / 100;
 
                 switch (PlanName)
                 {
@@ -422,7 +423,7 @@ namespace JaldeTor.ViewModels
             {
                 IndividualInNetworkOutOfPocketMaximumData.PlanId = accumulator.ID;
                 IndividualInNetworkOutOfPocketMaximumData.Name = accumulator.Name;
-                IndividualInNetworkOutOfPocketMaximumData.Progress = accumulator.ProgressPercent ?? 0;
+                IndividualInNetworkOutOfPocketMaximumData.Progress = (accumulator.ProgressPercent ?? 0) / 100;
 
                 switch (PlanName)
                 {
@@ -463,7 +464,7 @@ namespace JaldeTor.ViewModels
             {
                 IndividualOutOfNetworkOutOfPocketMaximumData.PlanId = accumulator.ID;
                 IndividualOutOfNetworkOutOfPocketMaximumData.Name = accumulator.Name;
-                IndividualOutOfNetworkOutOfPocketMaximumData.Progress = accumulator.ProgressPercent ?? 0;
+                IndividualOutOfNetworkOutOfPocketMaximumData.Progress = (accumulator.ProgressPercent ?? 0) / 100;
 
                 switch (PlanName)
                 {
@@ -508,7 +509,7 @@ namespace JaldeTor.ViewModels
             {
                 IndividualInNetworkDeductibleData.PlanId = accumulator.ID;
                 IndividualInNetworkDeductibleData.Name = accumulator.Name;
-                IndividualInNetworkDeductibleData.Progress = accumulator.ProgressPercent ?? 0;
+                IndividualInNetworkDeductibleData.Progress = (accumulator.ProgressPercent ?? 0) / 100;
 
                 switch (PlanName)
                 {
@@ -558,7 +559,7 @@ namespace JaldeTor.ViewModels
             {
                 IndividualOutOfNetworkDeductibleData.PlanId = accumulator.ID;
                 IndividualOutOfNetworkDeductibleData.Name = accumulator.Name;
-                IndividualOutOfNetworkDeductibleData.Progress = accumulator.ProgressPercent ?? 0;
+                IndividualOutOfNetworkDeductibleData.Progress = (accumulator.ProgressPercent ?? 0) / 100;
 
                 switch (PlanName)
                 {
@@ -607,7 +608,7 @@ namespace JaldeTor.ViewModels
             {
                 FamilyInNetworkOutOfPocketMaximumData.PlanId = accumulator.ID;
                 FamilyInNetworkOutOfPocketMaximumData.Name = accumulator.Name;
-                FamilyInNetworkOutOfPocketMaximumData.Progress = accumulator.ProgressPercent ?? 0;
+                FamilyInNetworkOutOfPocketMaximumData.Progress = (accumulator.ProgressPercent ?? 0) / 100;
 
                 switch (PlanName)
                 {
@@ -651,7 +652,7 @@ namespace JaldeTor.ViewModels
             {
                 FamilyOutOfNetworkOutOfPocketMaximumData.PlanId = accumulator.ID;
                 FamilyOutOfNetworkOutOfPocketMaximumData.Name = accumulator.Name;
-                FamilyOutOfNetworkOutOfPocketMaximumData.Progress = accumulator.ProgressPercent ?? 0;
+                FamilyOutOfNetworkOutOfPocketMaximumData.Progress = (accumulator.ProgressPercent ?? 0) / 100;
 
                 switch (PlanName)
                 {
@@ -699,7 +700,7 @@ namespace JaldeTor.ViewModels
             {
                 FamilyInNetworkDeductibleData.PlanId = accumulator.ID;
                 FamilyInNetworkDeductibleData.Name = accumulator.Name;
-                FamilyInNetworkDeductibleData.Progress = accumulator.ProgressPercent ?? 0;
+                FamilyInNetworkDeductibleData.Progress = (accumulator.ProgressPercent ?? 0) / 100;
 
                 switch (PlanName)
                 {
@@ -741,7 +742,7 @@ namespace JaldeTor.ViewModels
             {
                 FamilyOutOfNetworkDeductible.PlanId = accumulator.ID;
                 FamilyOutOfNetworkDeductible.Name = accumulator.Name;
-                FamilyOutOfNetworkDeductible.Progress = accumulator.ProgressPercent ?? 0;
+                FamilyOutOfNetworkDeductible.Progress = (accumulator.ProgressPercent ?? 0) / 100;
 
                 switch (PlanName)
                 {

@@ -56,9 +56,8 @@ namespace JaldeTor.Views
 
             if (Children.Any())
             {
-                // Index 0 picks the first tab and any other stored index picks the second, so this
-                // throws when only one tab was added and the stored index is not 0.
-                CurrentPage = App.SelectedPage == 0 ? Children[0] : Children[1];
+                // The stored tab is picked when this page has it, the first tab otherwise.
+                CurrentPage = Children.ElementAtOrDefault(App.SelectedPage) ?? Children[0];
             }
         }
 

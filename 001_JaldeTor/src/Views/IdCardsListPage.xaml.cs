@@ -35,8 +35,8 @@ namespace JaldeTor.Views
 
             if (Children.Any())
             {
-                // Any nonzero stored index selects the second tab; zero selects the first.
-                CurrentPage = App.SelectedPage == 0 ? Children[0] : Children[1];
+                // The stored tab is picked when this page has it, the first tab otherwise.
+                CurrentPage = Children.ElementAtOrDefault(App.SelectedPage) ?? Children[0];
             }
         }
 
