@@ -35,7 +35,7 @@ namespace StandInPhone
         private static readonly BlockingCollection<Action> _queue = new BlockingCollection<Action>();
         private static readonly List<Dialog> _dialogs = new List<Dialog>();
         private static Thread _mainThread;
-        private static Page _top;
+        private static List<Page> _shownPages = new List<Page>();
 
         public static string DataFolder => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "JaldeTor");
 
@@ -150,14 +150,16 @@ namespace StandInPhone
                     {
                         Enable(Application.Current);
                         main.Navigation.ModalStack.ToList().ForEach(Enable);
-                        // The page on top appears and the one it covers disappears, as a platform shows them.
-                        var top = main.Navigation.ModalStack.LastOrDefault() ?? main;
-                        if (top != _top)
+                        // The pages shown (the page on top and the current page of each navigation or tabbed
+                        // page in it) appear, and those no longer shown disappear, as a platform shows them.
+                        var shown = new List<Page>();
+                        for (var page = main.Navigation.ModalStack.LastOrDefault() ?? main; page != null; page = (page as IPageContainer<Page>)?.CurrentPage)
                         {
-                            _top?.SendDisappearing();
-                            _top = top;
-                            top.SendAppearing();
+                            shown.Add(page);
                         }
+                        _shownPages.Except(shown).Reverse().ToList().ForEach(page => page.SendDisappearing());
+                        shown.Except(_shownPages).ToList().ForEach(page => page.SendAppearing());
+                        _shownPages = shown;
                     }
                 }
                 catch (Exception ex)

@@ -274,7 +274,15 @@ namespace StandInPhone
             switch (element)
             {
                 case Entry entry:
-                    entry.Text = text;
+                    // Typed a key at a time, as the keyboard does, up to the entry's length limit.
+                    entry.Text = "";
+                    foreach (var key in text)
+                    {
+                        if (entry.Text.Length < entry.MaxLength)
+                        {
+                            entry.Text += key;
+                        }
+                    }
                     entry.SendCompleted();
                     return null;
                 case Editor editor:

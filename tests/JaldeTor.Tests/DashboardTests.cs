@@ -43,9 +43,10 @@ namespace JaldeTor.Tests
             Assert.Equal(1, App.SelectedPage);
 
             PhoneFixture.SignIn("ben.ortiz@example.com", "Summer-2026");
+            var crashes = PhoneFixture.Crashes;
             dashboard = _phone.Show(() => new DashboardPage());
             Assert.Equal("MEDICAL", Phone.Invoke(() => dashboard.CurrentPage.Title));
-            Assert.DoesNotContain(Phone.Shown, s => s.StartsWith("[crash]"));
+            Assert.Equal(crashes, PhoneFixture.Crashes);
         }
 
         [Fact]
@@ -119,11 +120,12 @@ namespace JaldeTor.Tests
         {
             Assert.Null(PhoneFixture.SignIn("cara.diaz@example.com", "Autumn-2026").MemberInformation);
             App.DashboardRs = new DashboardRs();
+            var crashes = PhoneFixture.Crashes;
             _phone.Show(() => new MainPage());
             Assert.Contains(LocaleConstants.DataMissingMessage, _phone.Text);
             Assert.Null(_phone.Screen.Execute("tab 7"));
             Assert.Contains(LocaleConstants.DataMissingMessage, _phone.Text);
-            Assert.DoesNotContain(Phone.Shown, s => s.StartsWith("[crash]"));
+            Assert.Equal(crashes, PhoneFixture.Crashes);
         }
     }
 }

@@ -40,14 +40,14 @@ namespace JaldeTor.Tests
             var failures = new List<string>();
             foreach (var create in pages)
             {
-                var crashes = Phone.Shown.Count(s => s.StartsWith("[crash]"));
+                var crashes = PhoneFixture.Crashes;
                 var page = _phone.Show(create);
                 _phone.Screen.Render();
                 while (Phone.Dialogs.Any())
                 {
                     Phone.Answer(Phone.Dialogs[0].Buttons.Last());
                 }
-                if (Phone.Shown.Count(s => s.StartsWith("[crash]")) > crashes)
+                if (PhoneFixture.Crashes > crashes)
                 {
                     failures.Add($"{page.GetType().Name}: {Phone.Shown.LastOrDefault(s => s.StartsWith("[crash]"))}");
                 }

@@ -72,6 +72,10 @@ namespace JaldeTor.Tests
         /// <summary>Shows the page as the app's main page, in a navigation page, and returns it.</summary>
         public T Show<T>(Func<T> create) where T : Page => Phone.Invoke(() =>
         {
+            while (Application.Current.MainPage.Navigation.ModalStack.Count > 0)
+            {
+                Application.Current.MainPage.Navigation.PopModalAsync(false);
+            }
             var page = create();
             Application.Current.MainPage = new NavigationPage(page);
             return page;
@@ -125,6 +129,25 @@ namespace JaldeTor.Tests
             var identity = new OktaIdentityService(App.IdentityClient, App.IdentityOptions, new Logging(), App.SessionId);
             Assert.True(identity.LoginAsync(new UserCredentials(userName, password), Guid.NewGuid()).Result.Payload.AuthSuccess);
             return App.DashboardRs = new AzureDataStore(App.SolrolixApiClient, new Logging()).GetDashboard(Guid.NewGuid(), Guid.NewGuid()).Result.Payload;
+        }
+
+        /// <summary>How many times the app has crashed on the main thread so far.</summary>
+        public static int Crashes => Phone.Invoke(() => Phone.Shown.Count(s => s.StartsWith("[crash]")));
+
+        /// <summary>Waits until the text shows on the screen.</summary>
+        public void See(string text) => Number(text);
+
+        /// <summary>Taps the first element on the screen whose line contains the text, once it shows.</summary>
+        public void Tap(string text) => Assert.Null(Screen.Execute($"tap {Number(text)}"));
+
+        /// <summary>Types into the first entry whose line contains the text (its placeholder or contents).</summary>
+        public void Type(string text, string value) => Assert.Null(Screen.Execute($"type {Number(text)} {value}"));
+
+        private int Number(string text)
+        {
+            string line = null;
+            Until(() => (line = Screen.Render().FirstOrDefault(l => l.Contains(text) && char.IsDigit(l.Trim()[0]))) != null, $"\"{text}\" on the screen");
+            return int.Parse(line.Trim().Split('.')[0]);
         }
 
         /// <summary>The screen's text: what the user sees.</summary>

@@ -199,6 +199,15 @@ namespace JaldeTor.ViewModels
             set { _cdPlusPlanId = value; SetProperty(ref _cdPlusPlanId, value); }
         }
 
+        /// <summary>
+        /// The carousel shows this view model's cards as its one item.
+        /// </summary>
+        public DentalCardViewModel[] DentalCarouselModel { get; set; }
+
+        public int ShowFedvipCarouselIndex { get; set; }
+
+        public double CarouselHeight { get; set; } = -1;
+
         public string FedvipPlanId
         {
             get { return _fedvipPlanId; }
@@ -244,6 +253,7 @@ namespace JaldeTor.ViewModels
             FedvipPlanHeaderVisibility = false;
             CdpPlanVisibility = false;
             CdpPlanHeaderVisibility = false;
+            DentalCarouselModel = new[] { this };
         }
 
 

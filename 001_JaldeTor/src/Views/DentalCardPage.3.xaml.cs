@@ -77,8 +77,9 @@ namespace JaldeTor.Views
             // neighbours.
             planIdLabel.SetBinding(Label.TextProperty, "CdPlusPlanId");
 
-            var shareButton = new Button();
+            var shareButton = new Button { Text = "View CD Plus Dental Card" };
             shareButton.SetBinding(Button.CommandProperty, "ViewShareCardCommand");
+            shareButton.SetBinding(Button.CommandParameterProperty, "CdPlusPlanId");
 
             var secondDisclaimerLabel = new Label();
             secondDisclaimerLabel.SetBinding(Label.TextProperty, "BackDentalDpPayload.BackDisclaimerTxt1");

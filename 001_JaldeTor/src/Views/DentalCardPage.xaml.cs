@@ -16,6 +16,18 @@ namespace JaldeTor.Views
             _wallet = DependencyService.Get<IAppleWallet>(DependencyFetchTarget.GlobalInstance);
             BindingContext = _viewViewModel = new DentalCardViewModel(this);
             InitializeComponent();
+
+            // The CD Plus card's front and back content are added to each carousel item, under
+            // the card's header fields.
+            var cardTemplate = DentalCarouselView.ItemTemplate;
+            DentalCarouselView.ItemTemplate = new DataTemplate(() =>
+            {
+                var cards = (View)cardTemplate.CreateContent();
+                var cdPlusCard = cards.FindByName<StackLayout>("fdDpCard");
+                cdPlusCard.Children.Add(CreateFrontCardContent());
+                ((StackLayout)cdPlusCard.Parent).Children.Add(CreateBackCardContent());
+                return cards;
+            });
         }
         async void Handle_AppleWalletTapped(object sender, EventArgs e)
         {

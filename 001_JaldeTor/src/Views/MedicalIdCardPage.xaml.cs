@@ -16,6 +16,9 @@ namespace JaldeTor.Views
             // created.
             BindingContext = _viewViewModel = new MedicalCardViewModel(this);
             InitializeComponent();
+            BindableLayout.SetItemTemplate(_logoStackLayout, CreateLogoTemplate());
+            BindableLayout.SetItemTemplate(_phonesStackLayout, CreateHelpfulContactTemplate());
+            BindableLayout.SetItemTemplate(_precertificationStackLayout, new DataTemplate(LoadDataTemplate));
         }
 
         protected override async void OnAppearing()
