@@ -21,6 +21,7 @@ namespace JaldeTor.Views
         public ClaimsFilterPage(ref ClaimFilterSettings filterSettings, Action callback)
         {
             InitializeComponent();
+            BindableLayout.SetItemTemplate(CoveredDependentsLayout, CreateDependentItemTemplate());
 
             BindingContext = _viewModel = new ClaimFilterViewModel(ref filterSettings);
             // Any scroll counts as user activity and keeps the session from timing out.
