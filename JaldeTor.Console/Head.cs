@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Com.Qualtrics.Digital;
 using JaldeTor.Helpers;
 using JaldeTor.Interfaces;
 using JaldeTor.Models;
@@ -27,6 +28,8 @@ namespace JaldeTor.Console
             DependencyService.Register<ICard, Card>();
             DependencyService.Register<IAppleWallet, NoWallet>();
             DependencyService.Register<IOpenSettings, OpenSettings>();
+            QualtricsSdk.Sdk.Register();
+            DependencyService.Register<IQualtrics, Survey>();
         }
 
         /// <summary>Creates the app and starts it, on the main thread.</summary>
@@ -81,6 +84,46 @@ namespace JaldeTor.Console
             public bool IsAvailable() => false;
 
             public void AddCard(object sender, EventArgs e) => DeviceScreen.Show("[wallet] this device has no wallet");
+        }
+
+        /// <summary>The survey, through the survey SDK's binding.</summary>
+        private class Survey : IQualtrics
+        {
+            public string GetSurveyURL(string brand_id, string project_id, string intercept_id)
+            {
+                string url = null;
+                Evaluate(brand_id, project_id, intercept_id, result => url = result.SurveyUrl);
+                return url;
+            }
+
+            public void DisplayQualtricsSurvey(string brand_id, string project_id, string intercept_id) =>
+                Evaluate(brand_id, project_id, intercept_id, result => Qualtrics.Instance().Display(Android.App.Application.Context));
+
+            private static void Evaluate(string brandId, string projectId, string interceptId, Action<TargetingResult> passed) =>
+                Qualtrics.Instance().Initialize(brandId, projectId, interceptId, Android.App.Application.Context, new Callback<InitializationResult>(initialization =>
+                {
+                    if (initialization.Passed())
+                    {
+                        Qualtrics.Instance().EvaluateTargetingLogic(new Callback<TargetingResult>(result =>
+                        {
+                            if (result.Passed())
+                            {
+                                passed(result);
+                            }
+                        }));
+                    }
+                }));
+        }
+
+        private class Callback<T> : Java.Lang.Object, IQualtricsCallback, IQualtricsInitializationCallback
+        {
+            private readonly Action<T> _run;
+
+            public Callback(Action<T> run) => _run = run;
+
+            public void Run(TargetingResult p0) => _run((T)(object)p0);
+
+            public void Run(InitializationResult p0) => _run((T)(object)p0);
         }
 
         private class OpenSettings : IOpenSettings

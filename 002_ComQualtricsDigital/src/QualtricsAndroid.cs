@@ -371,7 +371,7 @@ namespace Com.Qualtrics.Digital
 	public class TargetingResult : global::Java.Lang.Object {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.qualtrics.digital']/class[@name='TargetingResult']/method[@name='getError' and count(parameter)=0]"
-		public virtual global::Java.Lang.Exception Error {
+		public virtual unsafe global::Java.Lang.Exception Error {
 			[Register ("getError", "()Ljava/lang/Exception;", "GetGetErrorHandler")]
 			get {
 				const string __id = "getError.()Ljava/lang/Exception;";
@@ -385,7 +385,7 @@ namespace Com.Qualtrics.Digital
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.qualtrics.digital']/class[@name='TargetingResult']/method[@name='getSurveyUrl' and count(parameter)=0]"
-		public virtual string SurveyUrl {
+		public virtual unsafe string SurveyUrl {
 			[Register ("getSurveyUrl", "()Ljava/lang/String;", "GetGetSurveyUrlHandler")]
 			get {
 				const string __id = "getSurveyUrl.()Ljava/lang/String;";

@@ -239,6 +239,9 @@ namespace StandInPhone
             {
                 case Button button:
                     if (!button.IsEnabled) return "that button is disabled";
+                    // A touch presses, releases and clicks the button.
+                    button.SendPressed();
+                    button.SendReleased();
                     button.SendClicked();
                     return null;
                 case CheckBox check:

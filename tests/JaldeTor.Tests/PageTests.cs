@@ -29,7 +29,7 @@ namespace JaldeTor.Tests
             var settings = new ClaimFilterSettings { CoveredDependents = dashboard.MemberInformation.CoveredDependents };
             var pages = new Func<Page>[]
             {
-                () => new LoginPage(), () => new MainPage(), () => new DashboardPage(),
+                () => new LoginPage(), () => new LoginPage("You have successfully signed out."), () => new MainPage(), () => new DashboardPage(),
                 () => new MedicalInfoPage(), () => new DentalInfoPage(), () => new IdCardsListPage(), () => new MedicalIdCardPage(),
                 () => new DentalCardPage(), () => new MedicalCardListPage(), () => new DentalCardListPage(), () => new CardListPage("GF"),
                 () => new CardImagePage(), () => new ShareViaEmailPage("GF"), () => new ShareViaFaxPage("GF"), () => new ClaimsSummaryPage(),
