@@ -26,11 +26,7 @@ namespace JaldeTor.Tests
         {
             PhoneFixture.Clear();
             var page = _phone.Show(() => new LoginPage());
-            PhoneFixture.Until(() => Phone.Dialogs.Any() || !Environment.IsPrivilegedProcess, "the root warning");
-            if (Environment.IsPrivilegedProcess)
-            {
-                PhoneFixture.Answer("Warning", "OK");
-            }
+            PhoneFixture.AnswerRootWarning();
             return (page, Phone.Invoke(() => (LoginViewModel)page.BindingContext));
         }
 

@@ -104,6 +104,15 @@ namespace JaldeTor.Tests
             return dialog;
         }
 
+        /// <summary>Answers the warning the login page gives where this machine's check says rooted (running as root).</summary>
+        public static void AnswerRootWarning()
+        {
+            if (Environment.IsPrivilegedProcess)
+            {
+                Answer("Warning", "OK");
+            }
+        }
+
         /// <summary>Dismisses every dialog still open, with its last button.</summary>
         public static void Clear()
         {
