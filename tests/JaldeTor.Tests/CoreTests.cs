@@ -56,6 +56,19 @@ namespace JaldeTor.Tests
         }
 
         [Fact]
+        public void AnExceptionFoldsIntoTheDtoAndATlsRejectionCountsAsCertificatePinning()
+        {
+            var dto = new DashboardDTO();
+            new Logging().LogExceptionWithDto<DashboardDTO, DashboardRs>(new HttpRequestException("no route"), ref dto, new LoggingEventArgs(), "#Test");
+            Assert.Equal((DataStoreResponseCode.Exception, "no route"), (dto.ResponseCode, dto.ResponseMessage));
+
+            var rejected = new HttpRequestException("The SSL connection could not be established",
+                new System.Security.Authentication.AuthenticationException("The remote certificate was rejected by the provided RemoteCertificateValidationCallback."));
+            new Logging().LogExceptionWithDto<DashboardDTO, DashboardRs>(rejected, ref dto, new LoggingEventArgs(), "#Test");
+            Assert.Equal(DataStoreResponseCode.CertPinning, dto.ResponseCode);
+        }
+
+        [Fact]
         public void GetAccumulatorFindsEachAccumulatorByItsTitle()
         {
             var plan = new MedicalPlan
