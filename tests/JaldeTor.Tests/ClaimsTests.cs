@@ -33,12 +33,6 @@ namespace JaldeTor.Tests
             Assert.Null(_phone.Screen.Execute("tab 3"));
         }
 
-        private static Page Modal => Phone.Invoke(() =>
-        {
-            var modal = Application.Current.MainPage.Navigation.ModalStack.LastOrDefault();
-            return (modal as NavigationPage)?.CurrentPage ?? modal;
-        });
-
         [Fact]
         public void TheClaimsTabListsTheMembersClaimsOrSaysThereAreNone()
         {
@@ -117,13 +111,13 @@ namespace JaldeTor.Tests
         {
             OpenClaimsTab("ann.lee@example.com", "Winter-2026");
             _phone.Tap("Lakeside Pediatrics");
-            PhoneFixture.Until(() => Modal is ClaimDetailPage, "the claim detail");
+            PhoneFixture.Until(() => PhoneFixture.Top is ClaimDetailPage, "the claim detail");
             _phone.See("C-1002");
             _phone.See("Sam Lee");
             _phone.Tap("(800) 555-0100");
             PhoneFixture.Until(() => Phone.Shown.LastOrDefault() == "[dialer] calling (800) 555-0100", "the dialer");
             _phone.Tap("[button] Close");
-            PhoneFixture.Until(() => Modal == null, "the detail to close");
+            PhoneFixture.Until(() => PhoneFixture.Top == null, "the detail to close");
         }
 
         [Fact]
@@ -135,7 +129,7 @@ namespace JaldeTor.Tests
             _phone.See("PDF document: ");
             Assert.Contains("1 page(s)", _phone.Text);
             Assert.Null(_phone.Screen.Execute("back"));
-            PhoneFixture.Until(() => Modal is ClaimDetailPage, "the claim detail again");
+            PhoneFixture.Until(() => PhoneFixture.Top is ClaimDetailPage, "the claim detail again");
         }
 
         [Fact]

@@ -24,8 +24,6 @@ namespace JaldeTor.Tests
 
         private string Shares => File.Exists(_phone.SharesFile) ? File.ReadAllText(_phone.SharesFile) : "";
 
-        private static string LastShown => Phone.Invoke(() => Phone.Shown.LastOrDefault());
-
         [Fact]
         public void TheIdCardsTabHasATabPerKindOfPlan()
         {
@@ -46,7 +44,7 @@ namespace JaldeTor.Tests
             Assert.Contains("This card does not guarantee coverage.", text);
             _phone.Tap("Helpful Contacts");
             _phone.Tap("(800) 555-0122");
-            PhoneFixture.Until(() => LastShown == "[dialer] calling (800) 555-0122", "the dialer");
+            PhoneFixture.Until(() => PhoneFixture.LastShown == "[dialer] calling (800) 555-0122", "the dialer");
         }
 
         [Fact]
@@ -56,9 +54,9 @@ namespace JaldeTor.Tests
             _phone.Show(() => new DentalCardPage());
             _phone.Tap("https://dental.example/fedvip");
             PhoneFixture.Answer("You are being directed to solrolix.example", "Continue");
-            PhoneFixture.Until(() => LastShown == "[browser] https://dental.example/fedvip", "the browser");
+            PhoneFixture.Until(() => PhoneFixture.LastShown == "[browser] https://dental.example/fedvip", "the browser");
             _phone.Tap("(800) 555-0144");
-            PhoneFixture.Until(() => LastShown == "[dialer] calling (800) 555-0144", "the dialer");
+            PhoneFixture.Until(() => PhoneFixture.LastShown == "[dialer] calling (800) 555-0144", "the dialer");
             Assert.Contains("[image caret_down.png]", _phone.Text);
             Assert.DoesNotContain(". caret_down.png", _phone.Text);
         }
@@ -78,10 +76,10 @@ namespace JaldeTor.Tests
             PhoneFixture.Until(() => Application.Current.MainPage.Navigation.ModalStack.LastOrDefault() is CardListPage, "the card images");
             _phone.Tap("[image]");
             PhoneFixture.Until(() => Application.Current.MainPage.Navigation.ModalStack.LastOrDefault() is CardImagePage, "the full-screen card");
-            Assert.Equal("[orientation] locked to PortraitFlipped", LastShown);
+            Assert.Equal("[orientation] locked to PortraitFlipped", PhoneFixture.LastShown);
             _phone.Tap("[image close_modal.png]");
             PhoneFixture.Until(() => Application.Current.MainPage.Navigation.ModalStack.LastOrDefault() is CardListPage, "the card images again");
-            Assert.Equal("[orientation] locked to Portrait", LastShown);
+            Assert.Equal("[orientation] locked to Portrait", PhoneFixture.LastShown);
             Phone.Invoke(() => Application.Current.MainPage.Navigation.PopModalAsync());
         }
 
@@ -140,7 +138,7 @@ namespace JaldeTor.Tests
             OpenShareMenu("GF", "Save to Photos");
             PhoneFixture.Until(() => Phone.Dialogs.Any(d => d.Message.Contains("StorageWrite")), "the storage permission");
             Phone.Answer("yes");
-            PhoneFixture.Until(() => LastShown == "[toast] " + LocaleConstants.YOUR_CARD_SUCCESSFULLY_ADDED_TO_PHOTOS, "the saved toast");
+            PhoneFixture.Until(() => PhoneFixture.LastShown == "[toast] " + LocaleConstants.YOUR_CARD_SUCCESSFULLY_ADDED_TO_PHOTOS, "the saved toast");
             Assert.Equal(new[] { "HealthCardBk.jpg", "HealthCardFt.jpg" }, Directory.GetFiles(Head.PhotoFolder).Select(Path.GetFileName).OrderBy(n => n));
         }
 

@@ -23,19 +23,11 @@ namespace JaldeTor.Tests
 
         public void Dispose() => _phone.UseData(data => { });
 
-        private static Page Top => Phone.Invoke(() =>
-        {
-            var modal = Application.Current.MainPage.Navigation.ModalStack.LastOrDefault();
-            return (modal as NavigationPage)?.CurrentPage ?? modal;
-        });
-
-        private static string LastShown => Phone.Invoke(() => Phone.Shown.LastOrDefault());
-
         private void Browse(string row, string url)
         {
             _phone.Tap(row);
             PhoneFixture.Answer("You are being directed to solrolix.example", "Continue");
-            PhoneFixture.Until(() => LastShown == "[browser] " + url, url);
+            PhoneFixture.Until(() => PhoneFixture.LastShown == "[browser] " + url, url);
         }
 
         [Fact]
@@ -44,17 +36,17 @@ namespace JaldeTor.Tests
             PhoneFixture.SignIn("ann.lee@example.com", "Winter-2026");
             _phone.Show(() => new MoreTabPage());
             _phone.Tap("My profile");
-            PhoneFixture.Until(() => Top is ProfilePage, "the profile");
+            PhoneFixture.Until(() => PhoneFixture.Top is ProfilePage, "the profile");
             _phone.Show(() => new MoreTabPage());
             _phone.Tap("Contact us");
-            PhoneFixture.Until(() => Top is ContactUsPage, "contact us");
+            PhoneFixture.Until(() => PhoneFixture.Top is ContactUsPage, "contact us");
             _phone.Show(() => new MoreTabPage());
             _phone.Tap("About SOLROLIX");
-            PhoneFixture.Until(() => Top is LearnAboutSolrolixPage, "about");
+            PhoneFixture.Until(() => PhoneFixture.Top is LearnAboutSolrolixPage, "about");
             _phone.Show(() => new MoreTabPage());
             _phone.Tap("Terms of Use");
             PhoneFixture.Answer("You are being directed to solrolix.example", "Close");
-            Assert.NotEqual("[browser] https://www.healthplan.example/legal/terms-of-use", LastShown);
+            Assert.NotEqual("[browser] https://www.healthplan.example/legal/terms-of-use", PhoneFixture.LastShown);
             Browse("Privacy policy", "https://www.healthplan.example/legal/privacy-policy?utm_source=mobileapp&utm_medium=authenticated");
         }
 
@@ -76,7 +68,7 @@ namespace JaldeTor.Tests
             _phone.Tap("[switch");
             Assert.Equal(!toggled, Phone.Invoke(() => ApplicationPropertiesUtils.ReadProperty<bool>(AppConstants.IsTouchId)));
             _phone.Tap("[image close_modal.png]");
-            PhoneFixture.Until(() => Top == null, "the profile to close");
+            PhoneFixture.Until(() => PhoneFixture.Top == null, "the profile to close");
 
             PhoneFixture.SignIn("cara.diaz@example.com", "Autumn-2026");
             App.DashboardRs = new Models.DashboardRs();
@@ -89,10 +81,10 @@ namespace JaldeTor.Tests
         {
             _phone.Show(() => new ContactUsPage());
             _phone.Tap("CALL US");
-            PhoneFixture.Until(() => LastShown == "[dialer] calling (800) 555-0100 (My SOLROLIX Customer Support)", "the dialer");
+            PhoneFixture.Until(() => PhoneFixture.LastShown == "[dialer] calling (800) 555-0100 (My SOLROLIX Customer Support)", "the dialer");
             var tty = _phone.Screen.Render().Where(l => l.Contains("CALL US")).Last().Trim().Split('.')[0];
             Assert.Null(_phone.Screen.Execute("tap " + tty));
-            PhoneFixture.Until(() => LastShown == "[dialer] calling (800)555-0199 (My SOLROLIX Customer Support (TTY))", "the TTY dialer");
+            PhoneFixture.Until(() => PhoneFixture.LastShown == "[dialer] calling (800)555-0199 (My SOLROLIX Customer Support (TTY))", "the TTY dialer");
             Phone.Invoke(() => ApplicationPropertiesUtils.WriteProperty(AppConstants.IsLoggedIn, false));
             Browse("EMAIL US", "https://www.healthplan.example/why-us/customer-care/contact-us?utm_source=mobileapp&utm_medium=unauthenticated");
         }
@@ -113,17 +105,17 @@ namespace JaldeTor.Tests
         {
             _phone.Show(() => new SlideNavigationViewPage());
             _phone.Tap("Contact us");
-            PhoneFixture.Until(() => Top is ContactUsPage, "contact us");
+            PhoneFixture.Until(() => PhoneFixture.Top is ContactUsPage, "contact us");
             _phone.Show(() => new SlideNavigationViewPage());
             _phone.Tap("About SOLROLIX");
-            PhoneFixture.Until(() => Top is LearnAboutSolrolixPage, "about");
+            PhoneFixture.Until(() => PhoneFixture.Top is LearnAboutSolrolixPage, "about");
             _phone.Show(() => new SlideNavigationViewPage());
             Browse("Terms of Use", "https://www.memberplan.example/legal/terms-of-use");
             Browse("Privacy policy", "https://www.memberplan.example/legal/privacy-policy?utm_source=mobileapp&utm_medium=unauthenticated");
 
             Phone.Invoke(() => Application.Current.MainPage.Navigation.PushModalAsync(new NavigationPage(new SlideNavigationViewPage())));
             _phone.Tap("[image menuCollapse.png]");
-            PhoneFixture.Until(() => Top == null, "the menu to close");
+            PhoneFixture.Until(() => PhoneFixture.Top == null, "the menu to close");
         }
 
         [Fact]
@@ -133,7 +125,7 @@ namespace JaldeTor.Tests
             _phone.Show(() => new MainPage());
             _phone.Tap("SIGN OUT");
             _phone.Tap("CANCEL");
-            PhoneFixture.Until(() => Top == null, "the popup to close");
+            PhoneFixture.Until(() => PhoneFixture.Top == null, "the popup to close");
             _phone.Tap("SIGN OUT");
             _phone.Tap("[button] SIGN OUT");
             PhoneFixture.Until(() => Application.Current.MainPage.Navigation.NavigationStack[0] is LoginPage, "the login page");

@@ -140,6 +140,16 @@ namespace JaldeTor.Tests
             return App.DashboardRs = new AzureDataStore(App.SolrolixApiClient, new Logging()).GetDashboard(Guid.NewGuid(), Guid.NewGuid()).Result.Payload;
         }
 
+        /// <summary>The page on top of the modal stack (inside its navigation page), or null.</summary>
+        public static Page Top => Phone.Invoke(() =>
+        {
+            var modal = Application.Current.MainPage.Navigation.ModalStack.LastOrDefault();
+            return (modal as NavigationPage)?.CurrentPage ?? modal;
+        });
+
+        /// <summary>What a device showed last (dialer, browser, toast, orientation, survey).</summary>
+        public static string LastShown => Phone.Invoke(() => Phone.Shown.LastOrDefault());
+
         /// <summary>How many times the app has crashed on the main thread so far.</summary>
         public static int Crashes => Phone.Invoke(() => Phone.Shown.Count(s => s.StartsWith("[crash]")));
 
