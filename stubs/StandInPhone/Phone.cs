@@ -39,9 +39,6 @@ namespace StandInPhone
 
         public static string DataFolder => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "JaldeTor");
 
-        /// <summary>Raised on the main thread after anything the screen shows may have changed.</summary>
-        public static event Action Changed;
-
         /// <summary>Lines the devices (dialer, browser, orientation, toasts) showed, in order.</summary>
         public static List<string> Shown { get; } = new List<string>();
 
@@ -71,7 +68,7 @@ namespace StandInPhone
                 Add(new Dialog { Title = a.Title, Message = a.Message, Buttons = new[] { a.Accept, a.Cancel }.Where(b => b != null).ToArray(), Complete = b => a.SetResult(b == a.Accept) }));
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(typeof(Phone), Page.ActionSheetSignalName, (page, a) =>
                 Add(new Dialog { Title = a.Title, Buttons = a.Buttons.Concat(new[] { a.Destruction, a.Cancel }).Where(b => b != null).ToArray(), Complete = a.SetResult }));
-            DeviceScreen.Show = text => Post(() => { Shown.Add(text); Changed?.Invoke(); });
+            DeviceScreen.Show = text => Post(() => Shown.Add(text));
             DeviceScreen.Ask = question =>
             {
                 var answer = new TaskCompletionSource<bool>();
@@ -115,7 +112,6 @@ namespace StandInPhone
             }
             _dialogs.Remove(dialog);
             dialog.Complete(chosen);
-            Changed?.Invoke();
             return true;
         });
 
@@ -132,11 +128,7 @@ namespace StandInPhone
             }
         }
 
-        private static void Add(Dialog dialog)
-        {
-            _dialogs.Add(dialog);
-            Changed?.Invoke();
-        }
+        private static void Add(Dialog dialog) => _dialogs.Add(dialog);
 
         private static void Loop()
         {
@@ -165,7 +157,6 @@ namespace StandInPhone
                 catch (Exception ex)
                 {
                     Shown.Add($"[crash] {ex}");
-                    Changed?.Invoke();
                 }
             }
         }

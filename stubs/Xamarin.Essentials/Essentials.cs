@@ -1,6 +1,6 @@
 // Stand-in for the device members of Xamarin.Essentials that the app calls, working on this machine:
 // secure storage in a file under the user's data folder, connectivity from the machine's network
-// interfaces, the app version from the entry assembly, and the dialer, browser and permission prompt
+// interfaces, the app version from the entry assembly, and the browser and permission prompt
 // handed to the stand-in phone's screen through DeviceScreen.
 using System;
 using System.Collections.Generic;
@@ -133,11 +133,6 @@ namespace Xamarin.Essentials
             var granted = await DeviceScreen.Ask($"Allow the app the permission {typeof(T).Name}?");
             return _status[typeof(T)] = granted ? PermissionStatus.Granted : PermissionStatus.Denied;
         }
-    }
-
-    public static class PhoneDialer
-    {
-        public static void Open(string number) => DeviceScreen.Show($"[dialer] calling {number}");
     }
 
     public enum BrowserLaunchMode { SystemPreferred = 0, External = 1 }
