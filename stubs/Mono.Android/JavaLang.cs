@@ -102,8 +102,6 @@ namespace Java.Lang
         protected Enum(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
-
-        public override string ToString() => (string)JavaVM.Get(Handle).Value;
     }
 
     [Register("java/lang/Exception", DoNotGenerateAcw = true)]
@@ -112,8 +110,6 @@ namespace Java.Lang
         protected Exception(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
-
-        public string Message => (string)JavaVM.Get(Handle).Value;
     }
 }
 

@@ -58,7 +58,7 @@ namespace JaldeTor.Tests
         {
             var callback = Evaluate("SI_NOT_DEFINED");
             Assert.False(callback.Targeting.Passed());
-            Assert.Equal("failedLogic", callback.Targeting.TargetingResultStatus.ToString());
+            Assert.Same(TargetingResultStatus.FailedLogic, callback.Targeting.TargetingResultStatus);
             Assert.Null(callback.Targeting.SurveyUrl);
             Assert.False(Qualtrics.Instance().Display(Android.App.Application.Context));
             Assert.Equal(5, TargetingResultStatus.Values().Length);
