@@ -202,8 +202,6 @@ namespace StandInPhone
                     return string.IsNullOrWhiteSpace(text) ? null : text.Replace("\r", "").Replace("\n", " / ");
                 case Entry entry:
                     return $"[entry {entry.Placeholder}] {(entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? new string('*', entry.Text.Length) : entry.Text)}";
-                case Editor editor:
-                    return $"[editor {editor.Placeholder}] {editor.Text}";
                 case Button button:
                     return $"[button{(button.IsEnabled ? "" : ", disabled")}] {button.Text}";
                 case Switch toggle:
@@ -212,8 +210,6 @@ namespace StandInPhone
                     return $"[{(check.IsChecked ? "x" : " ")}] {check.GetType().GetProperty("Text")?.GetValue(check)}".TrimEnd();
                 case DatePicker date:
                     return $"[date] {date.Date:MM/dd/yyyy}";
-                case Picker picker:
-                    return $"[picker {picker.Title}] {picker.SelectedItem}";
                 case ProgressBar progress:
                     return $"[progress {progress.Progress:P0}]";
                 case ActivityIndicator busy:
@@ -287,9 +283,6 @@ namespace StandInPhone
                         }
                     }
                     entry.SendCompleted();
-                    return null;
-                case Editor editor:
-                    editor.Text = text;
                     return null;
                 case DatePicker date when DateTime.TryParse(text, out var value):
                     date.Date = value;
