@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using JaldeTor.Helpers;
 using JaldeTor.Models;
 using Xamarin.Forms;
@@ -258,16 +257,16 @@ namespace JaldeTor.ViewModels
             // the amount.
             if (dashboardRs.MedicalPlan?.CopayInformation?.Copays != null && (dashboardRs.MedicalPlan?.CopayInformation?.Copays.Length > 0))
             {
-                PrimaryCarePhysicianCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(0)?.Description;
-                SpecialistCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(1)?.Description;
-                GenericCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(2)?.Description;
-                PreferredCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(3)?.Description;
-                NonPreferredBrandCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(4)?.Description;
-                PrimaryCarePhysicianAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(0)?.Terms;
-                SpecialistAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(1)?.Terms;
-                GenericAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(2)?.Terms;
-                PreferredBrandAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(3)?.Terms;
-                NonPreferredBrandAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(4)?.Terms;
+                PrimaryCarePhysicianCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays[0].Description;
+                SpecialistCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays[1].Description;
+                GenericCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays[2].Description;
+                PreferredCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays[3].Description;
+                NonPreferredBrandCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays[4].Description;
+                PrimaryCarePhysicianAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays[0].Terms;
+                SpecialistAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays[1].Terms;
+                GenericAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays[2].Terms;
+                PreferredBrandAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays[3].Terms;
+                NonPreferredBrandAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays[4].Terms;
                 // The HRA row depends only on whether a balance string is present. A balance of
                 // zero still shows.
                 HraVisible = !string.IsNullOrEmpty(dashboardRs.MemberInformation?.HrAbalance);
