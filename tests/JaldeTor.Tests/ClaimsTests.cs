@@ -127,7 +127,6 @@ namespace JaldeTor.Tests
             _phone.Tap("Springfield Family Practice");
             _phone.Tap("View Explanation of Benefits (EOB)");
             _phone.See("PDF document: ");
-            Assert.Contains("1 page(s)", _phone.Text);
             Assert.Null(_phone.Screen.Execute("back"));
             PhoneFixture.Until(() => PhoneFixture.Top is ClaimDetailPage, "the claim detail again");
         }

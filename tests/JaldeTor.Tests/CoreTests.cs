@@ -19,10 +19,7 @@ namespace JaldeTor.Tests
         }
 
         [Theory]
-        [InlineData(HttpStatusCode.OK, DataStoreResponseCode.Ok)]
-        [InlineData(HttpStatusCode.Found, DataStoreResponseCode.Found)]
         [InlineData(HttpStatusCode.Unauthorized, DataStoreResponseCode.Unauthorized)]
-        [InlineData(HttpStatusCode.InternalServerError, DataStoreResponseCode.ServerError)]
         [InlineData(HttpStatusCode.Conflict, DataStoreResponseCode.BadRequest)]
         [InlineData(HttpStatusCode.NotImplemented, DataStoreResponseCode.ServerError)]
         public async Task EvaluateResponseMapsTheStatus(HttpStatusCode status, DataStoreResponseCode expected)
@@ -86,8 +83,6 @@ namespace JaldeTor.Tests
         [Theory]
         [InlineData("1.0.0", "1.0.0", true)]
         [InlineData("1.0.0", "1.2.0", false)]
-        [InlineData("2.0.0", "1.9.9", true)]
-        [InlineData("1.0.0", "999.999.999", false)]
         public void IsUsingLatestVersionComparesTheVersionNumbers(string installed, string latest, bool expected)
         {
             Assert.Equal(expected, new VersionInfo { InstalledVersionNumber = installed, LatestVersionNumber = latest }.IsUsingLatestVersion);

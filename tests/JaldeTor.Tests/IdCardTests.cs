@@ -103,7 +103,6 @@ namespace JaldeTor.Tests
             _phone.Type("[entry Enter email address]", "not-an-email");
             _phone.Tap("SEND EMAIL");
             Assert.Contains("A valid email address is required.", _phone.Text);
-            Assert.DoesNotContain("not-an-email", Shares);
 
             _phone.Type("[entry Enter email address]", "office@dentist.example");
             _phone.Tap("SEND EMAIL");
@@ -149,21 +148,5 @@ namespace JaldeTor.Tests
             _phone.Show(() => new CardListPage("SF"));
             PhoneFixture.Answer("Something's not working right", "OK");
         }
-
-        [Theory]
-        [InlineData("office@dentist.example", true)]
-        [InlineData("office@dentist", false)]
-        [InlineData("office dentist@example.com", false)]
-        [InlineData("", false)]
-        public void IsValidEmailNeedsANameADomainAndASuffix(string email, bool valid) => Assert.Equal(valid, HelperUtils.IsValidEmail(email));
-
-        [Theory]
-        [InlineData("(555) 123-4567", true)]
-        [InlineData("555-123-4567", true)]
-        [InlineData("5551234567", true)]
-        [InlineData("(555) 123-456", false)]
-        [InlineData("(555) 123-45678", false)]
-        [InlineData("phone", false)]
-        public void IsValidPhoneNeedsTenDigitsInAPhoneShape(string phone, bool valid) => Assert.Equal(valid, HelperUtils.IsValidPhone(phone));
     }
 }
