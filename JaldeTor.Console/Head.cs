@@ -36,7 +36,6 @@ namespace JaldeTor.Console
         public static App CreateApp() => Phone.Invoke(() =>
         {
             var app = new App();
-            Application.Current = app;
             app.SendStart();
             return app;
         });
