@@ -9,11 +9,8 @@ namespace JaldeTor.Tests
     [Collection("phone")]
     public class QualtricsTests
     {
-        private readonly PhoneFixture _phone;
-
-        public QualtricsTests(PhoneFixture phone)
+        public QualtricsTests()
         {
-            _phone = phone;
             PhoneFixture.Clear();
         }
 
