@@ -51,7 +51,7 @@ namespace JaldeTor
         /// </summary>
         public const string RedirectUri = "com.solrolix.jaldetor:/callback";
         public const string CreateAccountWebPage = "https://login.healthplan.example/signin/register";
-        public const string ForgotPassWebPage = "https://login.healthplan.example/signin/forgot-password ";
+        public const string ForgotPassWebPage = "https://login.healthplan.example/signin/forgot-password";
         #endregion
 
         /// <summary>

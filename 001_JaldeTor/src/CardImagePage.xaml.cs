@@ -26,9 +26,9 @@ namespace JaldeTor
             base.OnAppearing();
             // Each appearance extends the session, so viewing the card keeps the user signed in.
             App.ExtendSession();
-            // Locks to upside-down portrait while the card shows; OnDisappearing sets plain
+            // Locks to landscape, the card's own shape, while the card shows; OnDisappearing sets
             // Portrait again, so any other page is left portrait-locked after this one closes.
-            CrossDeviceOrientation.Current.LockOrientation(DeviceOrientations.PortraitFlipped);
+            CrossDeviceOrientation.Current.LockOrientation(DeviceOrientations.Landscape);
         }
         protected override void OnDisappearing()
         {

@@ -81,8 +81,9 @@ namespace JaldeTor.Tests
                 filter.FilterClaims();
             });
 
+            Assert.Equal(new[] { "C-1004" }, new AzureDataStore(App.SolrolixApiClient, new Logging()).GetClaims(2, 3, Guid.NewGuid(), Guid.NewGuid()).Result.Payload.Claims.Select(c => c.ClaimNumber));
             Phone.Invoke(() => filter.InitFilter());
-            Assert.Empty(Matches());
+            Assert.Equal(4, Matches().Length);
             Phone.Invoke(() => filter.DentalPlanIsChecked = true);
             Assert.Equal(new[] { "C-1003", "C-1004" }, Matches());
             Phone.Invoke(() => filter.MedicalPlanIsChecked = true);
@@ -97,7 +98,7 @@ namespace JaldeTor.Tests
             Assert.Equal(("NO RESULTS FOUND", false, 3), (filter.ViewClaimsButtonMessage, filter.ViewClaimsButtonEnabled, filter.FilterCount));
 
             Phone.Invoke(() => filter.ClearAllFilters.Execute(null));
-            Assert.Equal(0, filter.CountFilters());
+            Assert.Equal((4, "VIEW 4 CLAIMS", false, 0), (Matches().Length, filter.ViewClaimsButtonMessage, filter.ClearAllIsEnabled, filter.FilterCount));
             Phone.Invoke(() => filter.SixtyDaysIsChecked = true);
             Assert.Equal(new[] { "C-1001", "C-1002" }, Matches());
             Phone.Invoke(() => filter.NinetyDaysIsChecked = true);

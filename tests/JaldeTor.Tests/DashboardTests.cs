@@ -86,6 +86,10 @@ namespace JaldeTor.Tests
             App.DashboardRs.MedicalPlan.PlanName = "Elevate Medical Plan";
             var elevate = Phone.Invoke(() => new MedicalInfoViewModel(new ContentPage()));
             Assert.False(elevate.IndividualDeductibleData.IsVisible);
+
+            App.DashboardRs.MedicalPlan.CopayInformation.Copays = App.DashboardRs.MedicalPlan.CopayInformation.Copays.Take(1).ToArray();
+            var oneCopay = Phone.Invoke(() => new MedicalInfoViewModel(new ContentPage()));
+            Assert.Equal((true, "$25", null), (oneCopay.CopaysVisibility, oneCopay.PrimaryCarePhysicianAmount, oneCopay.SpecialistAmount));
         }
 
         [Fact]

@@ -76,7 +76,7 @@ namespace JaldeTor.Tests
             PhoneFixture.Until(() => Application.Current.MainPage.Navigation.ModalStack.LastOrDefault() is CardListPage, "the card images");
             _phone.Tap("[image]");
             PhoneFixture.Until(() => Application.Current.MainPage.Navigation.ModalStack.LastOrDefault() is CardImagePage, "the full-screen card");
-            Assert.Equal("[orientation] locked to PortraitFlipped", PhoneFixture.LastShown);
+            Assert.Equal("[orientation] locked to Landscape", PhoneFixture.LastShown);
             _phone.Tap("[image close_modal.png]");
             PhoneFixture.Until(() => Application.Current.MainPage.Navigation.ModalStack.LastOrDefault() is CardListPage, "the card images again");
             Assert.Equal("[orientation] locked to Portrait", PhoneFixture.LastShown);
@@ -126,6 +126,8 @@ namespace JaldeTor.Tests
             _phone.Type("[entry Enter fax number]", "5559876543");
             Assert.Contains("[entry Enter fax number] (555) 987-6543", _phone.Text);
             _phone.Tap("SEND FAX");
+            PhoneFixture.Until(() => Phone.Dialogs.Any(d => d.Title == "Success!"), "the success alert");
+            Assert.Null(Phone.Invoke(() => Phone.Busy));
             PhoneFixture.Answer("Success!", "OK");
             Assert.Contains("\"planId\":\"FD\",\"fax\":\"(555) 987-6543\"", Shares);
         }
@@ -139,6 +141,17 @@ namespace JaldeTor.Tests
             Phone.Answer("yes");
             PhoneFixture.Until(() => PhoneFixture.LastShown == "[toast] " + LocaleConstants.YOUR_CARD_SUCCESSFULLY_ADDED_TO_PHOTOS, "the saved toast");
             Assert.Equal(new[] { "HealthCardBk.jpg", "HealthCardFt.jpg" }, Directory.GetFiles(Head.PhotoFolder).Select(Path.GetFileName).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void TheDentalCardListSharesTheCardWhoseShareIsTapped()
+        {
+            PhoneFixture.SignIn("ann.lee@example.com", "Winter-2026");
+            _phone.Show(() => new DentalCardListPage());
+            _phone.Tap("[image share.png]");
+            PhoneFixture.Answer("Send ID cards to your health care provider", "Fax ID cards");
+            PhoneFixture.Until(() => PhoneFixture.Top is ShareViaFaxPage, "the fax page");
+            Phone.Invoke(() => Application.Current.MainPage.Navigation.PopModalAsync());
         }
 
         [Fact]

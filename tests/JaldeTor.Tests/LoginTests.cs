@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using JaldeTor.Helpers;
 using JaldeTor.ViewModels;
 using JaldeTor.Views;
 using StandInPhone;
@@ -110,9 +111,14 @@ namespace JaldeTor.Tests
             Assert.True(Phone.Invoke(() => Find<Button>(page, "LoginBtn").IsEnabled));
 
             _phone.UseData(data => { data["latestVersion"] = "999.0.0"; data["oldestSupportedVersion"] = "998.0.0"; });
+            Phone.Invoke(() => ApplicationPropertiesUtils.WriteProperty(AppConstants.IsTouchId, true));
             (page, _) = Open();
             PhoneFixture.Answer("New Version Available", "Update the app");
+            PhoneFixture.Until(() => PhoneFixture.LastShown.StartsWith("[browser] market://"), "the store");
             Assert.False(Phone.Invoke(() => Find<Button>(page, "LoginBtn").IsEnabled));
+            _phone.Tap("Sign in with Fingerprint ID");
+            Assert.DoesNotContain(Phone.Invoke(() => Phone.Dialogs), d => d.Message.StartsWith("[fingerprint]"));
+            Phone.Invoke(() => ApplicationPropertiesUtils.WriteProperty(AppConstants.IsTouchId, false));
         }
 
         [Fact]

@@ -219,7 +219,7 @@ namespace JaldeTor.Services
         public async Task<ClaimsListDto> GetClaims(int pageNumber, int pageSize, Guid sessionId, Guid correlationId)
         {
             string methodHashTags = ClassHashTags + " #GetClaims";
-            string endpointName = "api/v1.0/claims";
+            string endpointName = "api/v1.0/claims?pageNumber=" + pageNumber + "&pageSize=" + pageSize;
             // Payload and Pagination are built up front so callers can read paging data even when
             // the call fails before a response is parsed.
             ClaimsListDto claimsList = new ClaimsListDto

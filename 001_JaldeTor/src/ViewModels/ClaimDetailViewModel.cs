@@ -236,7 +236,7 @@ namespace JaldeTor.ViewModels
 		                    SessionId = App.SessionId, 
 		                    CorrelationId = correlationId, 
 		                    Message = $"{claimDetail.ResponseMessage} API Errors: {apiError}",
-		                    Method = MethodBase.GetCurrentMethod().Name
+		                    Method = nameof(GetClaimDetail)
 	                    };
 	                    _logger.LogError(loggingArgs);
                         // Unlike the card load, this path sets neither IsErrorOccurred nor

@@ -77,7 +77,7 @@ namespace JaldeTor.ViewModels
                             SessionId = App.SessionId,
                             CorrelationId = correlationId,
                             Message = $"{eobDto.ResponseMessage} API Errors: {apiError}",
-                            Method = MethodBase.GetCurrentMethod().Name
+                            Method = nameof(ShowEob)
                         };
                         _logger.LogError(loggingArgs);
                         await DisplayMessage("We're sorry, but there was an unexpected error.\n\r\n\rPlease try again later.",

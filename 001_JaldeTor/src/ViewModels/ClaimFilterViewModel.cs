@@ -314,7 +314,8 @@ namespace JaldeTor.ViewModels
         private void ClearFilters()
         {
             // Each setter below fires its change handler, so the claims are refiltered several
-            // times during one clear. The list is emptied at the end regardless.
+            // times during one clear. The count and the list are worked out once more at the end,
+            // after the members are deselected.
             DentalPlanIsChecked = false;
             MedicalPlanIsChecked = false;
             ThirtyDaysIsChecked = false;
@@ -348,7 +349,8 @@ namespace JaldeTor.ViewModels
                 index++;
             }
 
-            _filterSettings.FilteredClaims.Clear();
+            FilterCount = CountFilters();
+            FilterClaims();
         }
 
         /// <summary>

@@ -348,7 +348,7 @@ namespace JaldeTor.ViewModels
                             SessionId = App.SessionId,
                             CorrelationId = guid,
                             Message = claimsList.ResponseMessage + " API Errors: " + apiError,
-                            Method = MethodBase.GetCurrentMethod().Name
+                            Method = nameof(GetClaims)
                         };
 
                         // Only this branch sets the error state; pinning and WAF failures leave it

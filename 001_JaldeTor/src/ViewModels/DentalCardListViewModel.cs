@@ -119,7 +119,7 @@ namespace JaldeTor.ViewModels
                                 SessionId = App.SessionId,
                                 CorrelationId = correlationId,
                                 Message = result.ResponseMessage + " API Errors: " + apiError,
-                                Method = MethodBase.GetCurrentMethod().Name,
+                                Method = nameof(ExecuteGetIdCards),
                             };
                         
                             _logger.LogError( loggingArgs );
@@ -140,10 +140,6 @@ namespace JaldeTor.ViewModels
 
             IsBusy = false;
             hud.Dismiss();
-
-            // The share sheet opens right after loading with a null model, so the Email, Fax and
-            // Save choices reach model members without a selected card.
-            ShareDentalCardCommand.Execute(null);
         }
 
 

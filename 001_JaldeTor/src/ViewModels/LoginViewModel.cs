@@ -456,7 +456,7 @@ namespace JaldeTor.ViewModels
                 new Command(async () =>
                 {
                     Analytics.TrackEvent("ForgotPasswordTapped");
-                    await OpenBrowserWithAlertAsync("https://login.insurer.example/signin/forgot-password ");
+                    await OpenBrowserWithAlertAsync("https://login.insurer.example/signin/forgot-password");
                 });
         }
 
@@ -526,6 +526,7 @@ namespace JaldeTor.ViewModels
         {
             get
             {
+                // Like SIGN IN, a tap does nothing while sign-in is disabled for a deprecated version.
                 return new Command(async () =>
                 {
                     var config = new AuthenticationRequestConfiguration("Sign into SOLROLIX", "Please sign in to access your information.");
@@ -546,7 +547,7 @@ namespace JaldeTor.ViewModels
                             ResetSavedAuthentication();
                         }
                     }
-                });
+                }, () => LoginIsEnabled);
             }
         }
 

@@ -145,7 +145,7 @@ namespace JaldeTor.ViewModels
                                 SessionId = App.SessionId,
                                 CorrelationId = correlationId,
                                 Message = result.ResponseMessage + " API Errors: " + apiError,
-                                Method = MethodBase.GetCurrentMethod().Name
+                                Method = nameof(ExecuteGetMedicalIdCards)
                             };
                             _logger.LogError(loggingArgs);
                             await DisplayMessage("We're sorry, but there was an unexpected error.\n\r\n\rPlease try again later.", "Something's not working right", "OK");

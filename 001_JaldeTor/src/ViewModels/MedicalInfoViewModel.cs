@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using JaldeTor.Helpers;
 using JaldeTor.Models;
 using Xamarin.Forms;
@@ -252,25 +253,25 @@ namespace JaldeTor.ViewModels
             TerminationDate = string.IsNullOrEmpty(dashboardRs.MedicalPlan?.TerminationDate) ? "n/a" : dashboardRs.MedicalPlan.TerminationDate;
             MedicareStatus = string.IsNullOrEmpty(dashboardRs.MedicalPlan?.MedicareStatus) ? "n/a" : dashboardRs.MedicalPlan.MedicareStatus;
             DisclaimerMedicare = dashboardRs.MedicalPlan?.DisclaimerMedicare;
+            // The HRA row depends only on whether a balance string is present. A balance of
+            // zero still shows.
+            HraVisible = !string.IsNullOrEmpty(dashboardRs.MemberInformation?.HrAbalance);
+            HraAmount = string.IsNullOrEmpty(dashboardRs.MemberInformation?.HrAbalance) ? String.Empty : "$" + HelperUtils.FormatDecimalString(AppConstants.FormatUpTo2Decimal, dashboardRs.MemberInformation.HrAbalance);
             // Copays are read by fixed position: 0 primary care, 1 specialist, 2 generic, 3
             // preferred brand, 4 non-preferred brand. Description fills the label and Terms fills
-            // the amount.
+            // the amount; a position the plan does not list stays empty.
             if (dashboardRs.MedicalPlan?.CopayInformation?.Copays != null && (dashboardRs.MedicalPlan?.CopayInformation?.Copays.Length > 0))
             {
-                PrimaryCarePhysicianCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays[0].Description;
-                SpecialistCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays[1].Description;
-                GenericCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays[2].Description;
-                PreferredCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays[3].Description;
-                NonPreferredBrandCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays[4].Description;
-                PrimaryCarePhysicianAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays[0].Terms;
-                SpecialistAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays[1].Terms;
-                GenericAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays[2].Terms;
-                PreferredBrandAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays[3].Terms;
-                NonPreferredBrandAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays[4].Terms;
-                // The HRA row depends only on whether a balance string is present. A balance of
-                // zero still shows.
-                HraVisible = !string.IsNullOrEmpty(dashboardRs.MemberInformation?.HrAbalance);
-                HraAmount = string.IsNullOrEmpty(dashboardRs.MemberInformation?.HrAbalance) ? String.Empty : "$" + HelperUtils.FormatDecimalString(AppConstants.FormatUpTo2Decimal, dashboardRs.MemberInformation.HrAbalance);
+                PrimaryCarePhysicianCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(0)?.Description;
+                SpecialistCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(1)?.Description;
+                GenericCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(2)?.Description;
+                PreferredCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(3)?.Description;
+                NonPreferredBrandCopayName = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(4)?.Description;
+                PrimaryCarePhysicianAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(0)?.Terms;
+                SpecialistAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(1)?.Terms;
+                GenericAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(2)?.Terms;
+                PreferredBrandAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(3)?.Terms;
+                NonPreferredBrandAmount = dashboardRs.MedicalPlan?.CopayInformation?.Copays.ElementAtOrDefault(4)?.Terms;
                 // When the server sends no copay disclaimer, this is null. Appending the
                 // brand/generic note below then gives just the note, because string concatenation
                 // treats null as empty.

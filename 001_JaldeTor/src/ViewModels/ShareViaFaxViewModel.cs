@@ -177,8 +177,8 @@ namespace JaldeTor.ViewModels
                         // attempt keeps the previous one.
                         Application.Current.Properties[AppConstants.MyLastSharedFax + App.UserName] = FaxNumber;
                         IsUserFaxNumberErrorOcuured = false;
-                        // The HUD is still showing here and is dismissed only at the end of the
-                        // method.
+                        // The HUD is dismissed before the success alert so it does not cover it.
+                        hud.Dismiss();
                         await DisplayMessage("Your ID card has successfully been sent to " + FaxNumber + ".", "Success!");
                         await App.Current.MainPage.Navigation.PopModalAsync();
                         break;

@@ -135,9 +135,10 @@ namespace JaldeTor.Views
                 // the outer check still reruns on every appearance.
                 _viewModel.PopupWarning = LoginPopupWarning.None;
             }
-            // Biometric sign-in starts only when no sign-out message is showing; after a sign-out
-            // the message stays visible, so the survey branch runs instead.
-            if (_viewModel != null && !_viewModel.LoginPageMessageVisibility && _viewModel.IsTouchIdAvailable)
+            // Biometric sign-in starts only when no sign-out message is showing and sign-in is
+            // enabled (not for a deprecated version); after a sign-out the message stays visible,
+            // so the survey branch runs instead.
+            if (_viewModel != null && !_viewModel.LoginPageMessageVisibility && _viewModel.IsTouchIdAvailable && _viewModel.LoginIsEnabled)
             {
                 _viewModel.LoginWithBioMetric.Execute(null);
             }

@@ -47,6 +47,7 @@ namespace JaldeTor.Views
       {
         await Navigation.PushModalAsync(new SignOutPopUpPage());
       };
+      lblEmailLogOut.GestureRecognizers.Add(tapGestureRecognizer);
     }
 
     /// <summary>
