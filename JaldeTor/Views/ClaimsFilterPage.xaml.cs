@@ -1,38 +1,59 @@
-using System;
-using System.Linq;
+using Microsoft.AppCenter.Analytics;
 using JaldeTor.Models;
-using Syncfusion.XForms.Buttons;
-using Xamarin.Essentials;
+using JaldeTor.ViewModels;
+using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace JaldeTor.Views
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ClaimsFilterPage : BasePage
     {
+        private readonly ClaimFilterViewModel _viewModel;
+
+        private readonly Action _callBack;
+
         /// <summary>
-        /// Builds a fresh SfCheckBox per covered dependent; each item binds to its CoveredDependent
-        /// through the inherited BindingContext.
+        /// Settings are passed by ref into the view model, so filter edits can reach the caller's
+        /// variable; the callback on disappearing lets the caller react.
         /// </summary>
-        private DataTemplate CreateDependentItemTemplate()
+        public ClaimsFilterPage(ref ClaimFilterSettings filterSettings, Action callback)
         {
-            return new DataTemplate(() =>
-            {
-                var checkBox = new SfCheckBox();
+            InitializeComponent();
+            BindableLayout.SetItemTemplate(CoveredDependentsLayout, CreateDependentItemTemplate());
 
-                // Formats the test identifier from Index, so index 2 gives "$CoveredDependent-2".
-                checkBox.SetBinding(Element.AutomationIdProperty,
-                    new Binding(nameof(CoveredDependent.Index), stringFormat: "$CoveredDependent-{0}"));
-                checkBox.SetBinding(ToggleButton.IsCheckedProperty,
-                    new Binding(nameof(CoveredDependent.IsSelected)));
-                // Every created checkbox shares one handler, so it must work out which dependent
-                // changed from the sender.
-                checkBox.StateChanged += CheckBox_OnCheckedChanged;
-                checkBox.SetBinding(ToggleButton.TextProperty,
-                    new Binding(nameof(CoveredDependent.FirstName)));
+            BindingContext = _viewModel = new ClaimFilterViewModel(ref filterSettings);
+            // Any scroll counts as user activity and keeps the session from timing out.
+            FilterScroll.Scrolled += FilterScroll_Scrolled;
+            _viewModel.InitFilter();
 
-                return checkBox;
-            });
+            _callBack = callback;
+        }
+
+        void FilterScroll_Scrolled(object sender, ScrolledEventArgs e)
+        {
+            App.ExtendSession();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            Analytics.TrackEvent(this.GetType().Name);
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            // Invoked on every disappearance; a null callback throws here.
+            _callBack.Invoke();
+        }
+
+        private void CheckBox_OnCheckedChanged(object sender, Syncfusion.XForms.Buttons.StateChangedEventArgs e)
+        {
+            // Count is refreshed before refiltering so the badge matches the applied filters.
+            _viewModel.FilterCount = _viewModel.CountFilters();
+            _viewModel.FilterClaims();
         }
     }
 }
