@@ -7,7 +7,7 @@ using Java.Interop;
 using SerializableAttribute = System.SerializableAttribute;
 namespace Com.Qualtrics.Digital
 {
-	// Metadata.xml XPath class reference: path="/api/package[@name='']/class[@name='Qualtrics']"
+	// Metadata.xml XPath class reference: path="/api/package[@name='com.qualtrics.digital']/class[@name='Qualtrics']"
 	[global::Android.Runtime.Register ("com/qualtrics/digital/Qualtrics", DoNotGenerateAcw=true)]
 	public class Qualtrics : global::Java.Lang.Object {
 		/// <summary>

@@ -6,7 +6,7 @@ using Java.Interop;
 using SerializableAttribute = System.SerializableAttribute;
 namespace Com.Qualtrics.Digital
 {
-	// Metadata.xml XPath class reference: path="/api/package[@name='']/class[@name='QualtricsNotificationManager']"
+	// Metadata.xml XPath class reference: path="/api/package[@name='com.qualtrics.digital']/class[@name='QualtricsNotificationManager']"
 	[global::Android.Runtime.Register ("com/qualtrics/digital/QualtricsNotificationManager", DoNotGenerateAcw=true)]
 	public sealed class QualtricsNotificationManager : global::Android.Content.BroadcastReceiver {
 		/// <summary>
@@ -40,7 +40,7 @@ namespace Com.Qualtrics.Digital
 		{
 		}
 
-		// Metadata.xml XPath constructor reference: path="/api/package[@name='']/class[@name='QualtricsNotificationManager']/constructor[@name='QualtricsNotificationManager' and count(parameter)=0]"
+		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.qualtrics.digital']/class[@name='QualtricsNotificationManager']/constructor[@name='QualtricsNotificationManager' and count(parameter)=0]"
 		[global::Android.Runtime.Register (".ctor", "()V", "")]
 		public unsafe QualtricsNotificationManager () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
@@ -60,7 +60,7 @@ namespace Com.Qualtrics.Digital
 			}
 		}
 
-		// Metadata.xml XPath method reference: path="/api/package[@name='']/class[@name='QualtricsNotificationManager']/method[@name='onReceive' and count(parameter)=2 and parameter[1]/@type='android.content.Context' and parameter[2]/@type='android.content.Intent']"
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.qualtrics.digital']/class[@name='QualtricsNotificationManager']/method[@name='onReceive' and count(parameter)=2 and parameter[1]/@type='android.content.Context' and parameter[2]/@type='android.content.Intent']"
 		[global::Android.Runtime.Register ("onReceive", "(Landroid/content/Context;Landroid/content/Intent;)V", "")]
 		public override unsafe void OnReceive (global::Android.Content.Context context, global::Android.Content.Intent intent)
 		{
@@ -82,7 +82,7 @@ namespace Com.Qualtrics.Digital
 			}
 		}
 
-		// Metadata.xml XPath class reference: path="/api/package[@name='']/class[@name='QualtricsNotificationManager.IntentKeys']"
+		// Metadata.xml XPath class reference: path="/api/package[@name='com.qualtrics.digital']/class[@name='QualtricsNotificationManager.IntentKeys']"
 		[global::Android.Runtime.Register ("com/qualtrics/digital/QualtricsNotificationManager$IntentKeys", DoNotGenerateAcw=true)]
 		public sealed class IntentKeys : global::Java.Lang.Object {
 			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/qualtrics/digital/QualtricsNotificationManager$IntentKeys", typeof (IntentKeys));
