@@ -94,9 +94,9 @@ namespace JaldeTor.Controls
         public static string PaperPlane2 = "\ue8c1";
         public static string PaperPlane3 = "\ue8c2";
         public static string Home = "\ue816";
-        public static string ConveninetCare = "\ue8b2";
-        public static string ConveninetCareTimes= "\ue8c4";
-        public static string ConveninetCareWaitTimes = "\ue8c5";
+        public static string ConvenientCare = "\ue8b2";
+        public static string ConvenientCareTimes= "\ue8c4";
+        public static string ConvenientCareWaitTimes = "\ue8c5";
         public static string HomeRoom = "\ue8B1";
         public static string HomeIcon = "\ue84c";
         public static string Payments = "\ue8B0";

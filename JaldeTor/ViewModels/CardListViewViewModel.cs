@@ -183,8 +183,8 @@ namespace JaldeTor.ViewModels
                             break;
 
                         case "Fax ID cards":
-                            var fax_sharePage = new ShareViaFaxPage(PlanId);
-                            var faxOptionsPage = new NavigationPage(fax_sharePage)
+                            var faxSharePage = new ShareViaFaxPage(PlanId);
+                            var faxOptionsPage = new NavigationPage(faxSharePage)
                             {
                                 BarBackgroundColor = Color.White
                             };

@@ -157,9 +157,9 @@ namespace JaldeTor.ViewModels
 
             // Constructors cannot await, so this blocks until the authentication type is known.
             var authType = CrossFingerprint.Current.GetAuthenticationTypeAsync().Result;
-            var authType_dict = HelperUtils.GetBioMetricAuthenticationType(authType);
+            var authTypeName = HelperUtils.GetBioMetricAuthenticationType(authType);
             // The label names the device's biometric kind, as mapped by the helper.
-            UserAuthenticationType = $"Use {authType_dict}";
+            UserAuthenticationType = $"Use {authTypeName}";
         }
 
         /// <summary>

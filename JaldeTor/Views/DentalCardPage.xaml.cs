@@ -9,12 +9,12 @@ namespace JaldeTor.Views
     public partial class DentalCardPage : BasePage
     {
         readonly IAppleWallet _wallet;
-        readonly DentalCardViewModel _viewViewModel;
+        readonly DentalCardViewModel _viewModel;
 
         public DentalCardPage()
         {
             _wallet = DependencyService.Get<IAppleWallet>(DependencyFetchTarget.GlobalInstance);
-            BindingContext = _viewViewModel = new DentalCardViewModel(this);
+            BindingContext = _viewModel = new DentalCardViewModel(this);
             InitializeComponent();
 
             // The CD Plus card's front and back content are added to each carousel item, under
@@ -55,9 +55,9 @@ namespace JaldeTor.Views
             // Cards load only when no error is recorded and neither payload is set yet, so
             // returning to the page does not reload cards already shown. An earlier error also
             // blocks any retry from here.
-            if (!_viewViewModel.IsErrorOccurred && _viewViewModel.FrontDentalDpPayload == null && _viewViewModel.FrontDentalPayload == null)
+            if (!_viewModel.IsErrorOccurred && _viewModel.FrontDentalDpPayload == null && _viewModel.FrontDentalPayload == null)
             {
-                _viewViewModel.LoadCards();
+                _viewModel.LoadCards();
             }
         }
     }

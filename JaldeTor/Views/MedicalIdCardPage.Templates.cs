@@ -12,17 +12,17 @@ namespace JaldeTor.Views
         private void InitBinding()
         {
             // PlanId must be assigned before LoadData so the data is loaded for this plan.
-            _viewViewModel.PlanId = App.DashboardRs.MedicalPlan.PlanId;
-            _ = _viewViewModel.ExecuteGetMedicalIdDetailsCommand();
+            _viewModel.PlanId = App.DashboardRs.MedicalPlan.PlanId;
+            _ = _viewModel.ExecuteGetMedicalIdDetailsCommand();
         }
 
         private void SetBindings()
         {
             // The controls get the view-model values as their BindingContext, so template bindings
             // such as "LogoImage" resolve against these objects.
-            _logoStackLayout.BindingContext = _viewViewModel.LogoImages;
-            _phonesStackLayout.BindingContext = _viewViewModel.OthersContacts;
-            _messageLabel.BindingContext = _viewViewModel.BackMedicalResponse;
+            _logoStackLayout.BindingContext = _viewModel.LogoImages;
+            _phonesStackLayout.BindingContext = _viewModel.OthersContacts;
+            _messageLabel.BindingContext = _viewModel.BackMedicalResponse;
 
             if (_phonesStackLayout != null)
             {
@@ -109,19 +109,14 @@ namespace JaldeTor.Views
         /// </summary>
         private void PhonesStackLayout_ChildAdded(object sender, ElementEventArgs e)
         {
-            if(e != null)
+            if (e?.Element is View view)
             {
-                BindableObject bindableObject = e.Element;
-                if (bindableObject != null && bindableObject is View)
+                var tapGestureRecognizer = new TapGestureRecognizer
                 {
-                    View view = (View)bindableObject;
-                    var tapGestureRecognizer = new TapGestureRecognizer
-                    {
-                        NumberOfTapsRequired = 1
-                    };
-                    tapGestureRecognizer.Tapped += HandlePhoneNumberTapped;
-                    view.GestureRecognizers.Add(tapGestureRecognizer);
-                }
+                    NumberOfTapsRequired = 1
+                };
+                tapGestureRecognizer.Tapped += HandlePhoneNumberTapped;
+                view.GestureRecognizers.Add(tapGestureRecognizer);
             }
         }
     }

@@ -7,14 +7,14 @@ namespace JaldeTor.Views
 {
     public partial class MedicalIdCardPage : BasePage
     {
-        private readonly MedicalCardViewModel _viewViewModel;
+        private readonly MedicalCardViewModel _viewModel;
 
         public MedicalIdCardPage()
         {
             // The view model takes this page, and it becomes the binding context before
             // InitializeComponent so the XAML bindings resolve against it as soon as they are
             // created.
-            BindingContext = _viewViewModel = new MedicalCardViewModel(this);
+            BindingContext = _viewModel = new MedicalCardViewModel(this);
             InitializeComponent();
             BindableLayout.SetItemTemplate(_logoStackLayout, CreateLogoTemplate());
             BindableLayout.SetItemTemplate(_phonesStackLayout, CreateHelpfulContactTemplate());
@@ -27,12 +27,12 @@ namespace JaldeTor.Views
             Analytics.TrackEvent(GetType().Name);
             // Once an error has occurred, the page skips both loading and the empty state on later
             // appearances.
-            if (!_viewViewModel.IsErrorOccurred)
+            if (!_viewModel.IsErrorOccurred)
             {
                 if (App.DashboardRs.MedicalPlan != null)
-                    await _viewViewModel.ExecuteGetMedicalIdDetailsCommand().ConfigureAwait(false);
+                    await _viewModel.ExecuteGetMedicalIdDetailsCommand().ConfigureAwait(false);
                 else
-                    _viewViewModel.ShowEmptyView();
+                    _viewModel.ShowEmptyView();
             }
         }
 
