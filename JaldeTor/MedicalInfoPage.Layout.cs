@@ -5,7 +5,7 @@ namespace JaldeTor
     public partial class MedicalInfoPage : BasePage
     {
         /// <summary>
-        /// The page's layout, joined from the section builders.
+        /// The page's layout, built from the section builders.
         /// </summary>
         private void InitializeComponent()
         {

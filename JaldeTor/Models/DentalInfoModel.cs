@@ -17,8 +17,6 @@ namespace JaldeTor.Models
         /// </summary>
         public string PlanInformationArrow
         {
-            // Assigns the field first, so SetProperty may see no change and skip the notification;
-            // keep this in mind when editing.
             get { return _valuePlanInformationArrowImage; }
             set
             {

@@ -68,9 +68,6 @@ namespace JaldeTor.ViewModels
             set
             {
                 _hasClaims = value;
-                // The field is assigned before SetProperty, so SetProperty sees no change, and
-                // whether it still notifies depends on its own equality check; the same pattern
-                // repeats in the setters below.
                 SetProperty(ref _hasClaims, value, nameof( HasClaims ) );
             }
         }

@@ -52,9 +52,6 @@ namespace JaldeTor.ViewModels
             set
             {
                 _fdCdLogoIsVisible = value;
-                // The field is assigned before SetProperty, so SetProperty may see no change and
-                // skip the change notification. Keep this pattern in mind if a binding fails to
-                // refresh.
                 SetProperty(ref _fdCdLogoIsVisible, value);
             }
         }

@@ -156,29 +156,25 @@ namespace JaldeTor.ViewModels
         /// <summary>
         /// Progress and ProgressPercent are read through .Value, so a null in either throws. The
         /// label reads "Name: total", for example "Annual Max: " followed by the formatted Total.
-        /// FormattedString is left empty, and the font size worked out here is not used.
+        /// FormattedString is left empty.
         /// </summary>
         private void SetFEDVIPData(Accumulator accumulator)
         {
-            int _fontSize = Device.RuntimePlatform == "iOS" ? 14 : Device.RuntimePlatform == "Android" ? 16 : 14;
-
             FEDVIPAccumulatorsName = string.IsNullOrEmpty(accumulator.Name) ? "n/a" : 
                 accumulator.Name + ": " + HelperUtils.FormatDecimalString(AppConstants.FormatUpTo2DecimalNoCents, accumulator.Total);
             FEDVIPAccumulatorsTotal = accumulator.Total;
-            FEDVIPAccumulatorsProgress = (double)accumulator.Progress.Value;
-            FEDVIPAccumulatorsProgressPercent = (double)accumulator.ProgressPercent.Value;
+            FEDVIPAccumulatorsProgress = accumulator.Progress.Value;
+            FEDVIPAccumulatorsProgressPercent = accumulator.ProgressPercent.Value;
             FEDVIPAccumulatorsFormattedString = new FormattedString();
         }
 
         private void SetCDPData(Accumulator accumulator)
         {
-            int _fontSize = Device.RuntimePlatform == "iOS" ? 14 : Device.RuntimePlatform == "Android" ? 16 : 14;
-
             CDPAccumulatorsName = string.IsNullOrEmpty(accumulator.Name) ? "n/a" :
                 accumulator.Name + ": " + HelperUtils.FormatDecimalString(AppConstants.FormatUpTo2DecimalNoCents, accumulator.Total);
             CDPAccumulatorsTotal = accumulator.Total;
-            CDPAccumulatorsProgress = (double)accumulator.Progress.Value;
-            CDPAccumulatorsProgressPercent = (double)accumulator.ProgressPercent.Value;
+            CDPAccumulatorsProgress = accumulator.Progress.Value;
+            CDPAccumulatorsProgressPercent = accumulator.ProgressPercent.Value;
            
             CDPAccumulatorsFormattedString = new FormattedString();
         }
@@ -188,7 +184,7 @@ namespace JaldeTor.ViewModels
         /// truncates to 100, but 99.99 falls to the spent text. The spent amount is formatted from
         /// progressPercent, not from a dollar value.
         /// </summary>
-        private FormattedString AddSpentText(double progressPercent, string total, int _fontSize)
+        private FormattedString AddSpentText(double progressPercent, string total, int fontSize)
         {
             var formattedString = new FormattedString();
 
@@ -199,7 +195,7 @@ namespace JaldeTor.ViewModels
                     Text = "You have reached your " + HelperUtils.FormatDecimalString(AppConstants.FormatUpTo2DecimalNoCents, total) + ".",
                     ForegroundColor = AppConstants.ProgressFullColor,
                     FontAttributes = FontAttributes.None,
-                    FontSize = _fontSize,
+                    FontSize = fontSize,
                 });
             }
             else
@@ -209,7 +205,7 @@ namespace JaldeTor.ViewModels
                     Text = "Your family has ",
                     ForegroundColor = Color.Black,
                     FontAttributes = FontAttributes.None,
-                    FontSize = _fontSize,
+                    FontSize = fontSize,
                 });
 
                 formattedString.Spans.Add(new Span
@@ -217,7 +213,7 @@ namespace JaldeTor.ViewModels
                     Text = "spent $" + HelperUtils.FormatDecimalString(AppConstants.FormatUpTo2Decimal, progressPercent.ToString()),
                     ForegroundColor = AppConstants.LogoColor,
                     FontAttributes = FontAttributes.Bold,
-                    FontSize = _fontSize,
+                    FontSize = fontSize,
                 });
 
                 formattedString.Spans.Add(new Span
@@ -225,7 +221,7 @@ namespace JaldeTor.ViewModels
                     Text = " out of " + HelperUtils.FormatDecimalString(AppConstants.FormatUpTo2DecimalNoCents, total) + ".",
                     ForegroundColor = Color.Black,
                     FontAttributes = FontAttributes.None,
-                    FontSize = _fontSize,
+                    FontSize = fontSize,
                 });
             }
             return formattedString;

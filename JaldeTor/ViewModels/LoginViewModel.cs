@@ -149,8 +149,6 @@ namespace JaldeTor.ViewModels
             set
             {
                 _isTouchIdAvailable = value;
-                // The field is set before SetProperty, so SetProperty sees no change and may not
-                // raise PropertyChanged; the same pattern recurs in the setters below.
                 SetProperty(ref _isTouchIdAvailable, value);
             }
         }

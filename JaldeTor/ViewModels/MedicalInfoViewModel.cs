@@ -309,7 +309,7 @@ namespace JaldeTor.ViewModels
 
             // 16 on Android, 14 on iOS and on any other platform. The value is passed into every
             // spent-text span.
-            int fontSize = Device.RuntimePlatform == "iOS" ? 14 : (Device.RuntimePlatform == "Android" ? 16 : 14);
+            int fontSize = Device.RuntimePlatform == Device.iOS ? 14 : (Device.RuntimePlatform == Device.Android ? 16 : 14);
 
             // An exact match on "A, B" hides all accumulators and the disclaimer. MedicareStatus
             // is never null here because it falls back to "n/a".
@@ -781,7 +781,7 @@ namespace JaldeTor.ViewModels
         private FormattedString AddSpentText(double? progressPercent, double? progress, string total, int fontSize, bool familyPlan = false)
         {
             var formattedString = new FormattedString();
-            var y = familyPlan ? "Your family has " : "You have ";
+            var opening = familyPlan ? "Your family has " : "You have ";
 
             progress = progress ?? 0;
             progressPercent = progressPercent ?? 0;
@@ -791,7 +791,7 @@ namespace JaldeTor.ViewModels
             {
                 formattedString.Spans.Add(new Span
                 {
-                    Text = y + "spent $" + HelperUtils.FormatDecimalString(AppConstants.FormatUpTo2Decimal, progress.ToString()) + " out of " + HelperUtils.FormatDecimalString(AppConstants.FormatUpTo2DecimalNoCents, total) + ".",
+                    Text = opening + "spent $" + HelperUtils.FormatDecimalString(AppConstants.FormatUpTo2Decimal, progress.ToString()) + " out of " + HelperUtils.FormatDecimalString(AppConstants.FormatUpTo2DecimalNoCents, total) + ".",
                     ForegroundColor = AppConstants.ProgressFullColor,
                     FontAttributes = FontAttributes.None,
                     FontSize = fontSize
@@ -799,7 +799,7 @@ namespace JaldeTor.ViewModels
             }
             else
             {
-                formattedString.Spans.Add(new Span { Text = y, ForegroundColor = Color.Black, FontAttributes = FontAttributes.None, FontSize = fontSize });
+                formattedString.Spans.Add(new Span { Text = opening, ForegroundColor = Color.Black, FontAttributes = FontAttributes.None, FontSize = fontSize });
                 formattedString.Spans.Add(new Span { Text = "spent $" + HelperUtils.FormatDecimalString(AppConstants.FormatUpTo2Decimal, progress.ToString()), ForegroundColor = AppConstants.LogoColor, FontAttributes = FontAttributes.Bold, FontSize = fontSize });
                 formattedString.Spans.Add(new Span { Text = " out of " + HelperUtils.FormatDecimalString(AppConstants.FormatUpTo2DecimalNoCents, total) + ".", ForegroundColor = Color.Black, FontAttributes = FontAttributes.None, FontSize = fontSize });
             }

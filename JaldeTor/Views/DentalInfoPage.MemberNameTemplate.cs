@@ -49,9 +49,9 @@ namespace JaldeTor.Views
             var textColor = GetStaticResource("PrimaryTextColor");
             // The type check leaves the label's default colour in place when the key is missing or
             // holds a non-Color value, instead of throwing on the cast.
-            if (textColor is Xamarin.Forms.Color)
+            if (textColor is Xamarin.Forms.Color color)
             {
-                label.TextColor = (Xamarin.Forms.Color)textColor;
+                label.TextColor = color;
             }
 
             label.FontFamily = GetStaticResource("FontMuliBold") as string;

@@ -1,9 +1,7 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Net.Http;
-#region Import libraries
 using System.Net.Http.Headers;
-#endregion
 using JaldeTor.Models;
 
 namespace JaldeTor.Views
