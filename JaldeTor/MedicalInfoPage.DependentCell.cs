@@ -1,7 +1,7 @@
 using Xamarin.Forms;
 
 namespace JaldeTor{
-	public partial class MedicalInfoPage : global::JaldeTor.BasePage{
+	public partial class MedicalInfoPage : BasePage{
 		
 		private ViewCell CreateCoveredDependentCell() {
 			// Disabled so rows cannot be selected.
